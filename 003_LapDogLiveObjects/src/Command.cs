@@ -2,8 +2,6 @@ using System;
 
 namespace LapDog.LiveObjects
 {
-    public delegate Boolean EvaluateDelegate(LiveDictionary<String, ILiveObject> inputs);
-    public delegate void ExecuteDelegate(Object target);
 
 
     /// <summary>

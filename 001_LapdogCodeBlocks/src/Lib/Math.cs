@@ -16,7 +16,7 @@ namespace Lapdog.CodeBlocks.Lib
 
         #region Divide
 
-        private static CodeBlock divide;
+        private static CodeBlock divide = new CodeBlock(delegate(object input) { object[] pair = (object[])input; return Convert.ToDouble(pair[0]) / Convert.ToDouble(pair[1]); });
 
         /// <summary>
         /// Returns null after Unload.
