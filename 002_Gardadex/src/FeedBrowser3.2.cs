@@ -7,12 +7,11 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using LapDog.LiveObjects;
 using System.IO;
-using FeedUtilities;
 using Gardadex.Registration;
 using Gardadex.com.feedbeast.www;
 using Gardadex.CommandMappers;
 using MdiTabControl;
-using CodeBlocks;
+using Lapdog.CodeBlocks;
 using IfacesEnumsStructsClasses;
 using SpeechLib;
 using csExWB;
@@ -140,19 +139,19 @@ namespace Gardadex
                 }
                 switch (value)
                 {
-                    case TextSizeWB.eLargest:
+                    case TextSizeWB.Largest:
                         largestToolStripMenuItem.Checked = true;
                         break;
-                    case TextSizeWB.eLarger:
+                    case TextSizeWB.Larger:
                         largeToolStripMenuItem.Checked = true;
                         break;
-                    case TextSizeWB.eNormal:
+                    case TextSizeWB.Medium:
                         normalToolStripMenuItem.Checked = true;
                         break;
-                    case TextSizeWB.eSmaller:
+                    case TextSizeWB.Smaller:
                         smallToolStripMenuItem.Checked = true;
                         break;
-                    case TextSizeWB.eSmallest:
+                    case TextSizeWB.Smallest:
                         smallestToolStripMenuItem.Checked = true;
                         break;
                 }
@@ -201,7 +200,7 @@ namespace Gardadex
                 {
                     e.NewSelection.RefreshAuto(false);
                 }
-                if (e.Action == FeedViewer.SelectedFeedChangedEventArgs.SelectionAction.ClickSelect)
+                if (e.Action == FeedViewer.ActionType.Action)
                 {
                     // Clicking a feed while in full browser mode returns to the last two-pane
                     // layout so the feed list and tabs are both visible.

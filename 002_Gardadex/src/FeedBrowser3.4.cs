@@ -10,9 +10,7 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using mshtml;
 using System.Runtime.InteropServices;
-using SHDocVw;
 using IfacesEnumsStructsClasses;
 using RssLibrary;
 using System.Runtime.CompilerServices;
@@ -640,7 +638,7 @@ namespace Gardadex
 
 		private void smallToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			BrowserTextSize = TextSizeWB.Small;
+			BrowserTextSize = TextSizeWB.Smaller;
 		}
 
 		private void smallestToolStripMenuItem_Click(object sender, EventArgs e)

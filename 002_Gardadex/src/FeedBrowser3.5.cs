@@ -13,7 +13,6 @@ namespace Gardadex
     using System.Web;
     using System.Windows.Forms;
     using Lapdog.CodeBlocks;
-    using MajorDebug;
     using Gardadex;
     using Gardadex.com.feedbeast.www;
     using Gardadex.Dialogs;
@@ -914,8 +913,6 @@ namespace Gardadex
                 }
             }
         }
-
-        delegate void VoidFunc();
 
         [Serializable]
         public class TabState

@@ -9,11 +9,8 @@ using System.Web;
 using System.Windows.Forms;
 using gma.System.Windows;
 using LapDog.LiveObjects;
-using Gardadex.BrowserControl;
 using Gardadex.com.feedbeast.www;
 using XPTable.Models;
-using NotificationList = System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Gardadex.ItemNotify>>;
-using Gardadex.Plugins;
 using Gardadex;
 
 namespace Gardadex {
@@ -315,7 +312,6 @@ namespace Gardadex {
         /// Records what a click on the tray balloon should do. The field starts at None, so no
         /// action is pending until one is assigned.
         /// </summary>
-        enum BalloonClickAction { None, ProcessFromServer };
         BalloonClickAction balloonAction = BalloonClickAction.None;
 
         /// <summary>
@@ -332,24 +328,18 @@ namespace Gardadex {
 		MdiTabControl.TabControl tabPanel;
         EventHandler bs;
 
-		Live<bool> showFeedPane = new Live<bool>();
-        Live<bool> showAddressBar = new Live<bool>();
-        Live<bool> showFavoritesBar = new Live<bool>();
-        static Icon standardIcon;
-        /// <summary>
-        /// These are static, so every instance of this form shares one set of icons. spinFrame is
-        /// an index into this array and must stay between 0 and spinFrames.Length - 1.
-        /// </summary>
-        static Icon[] spinFrames;
+		Live<bool> showFeedPane;
+        Live<bool> showAddressBar;
+        Live<bool> showFavoritesBar;
         /// <summary>
         /// Starts at the first frame. Stepping it with a wrap, for example (spinFrame + 1) %
         /// spinFrames.Length, keeps it in range: with 8 frames, 7 goes back to 0.
         /// </summary>
         int spinFrame = 0;
-        Live<bool> updateOnBrowse = new Live<bool>();
-        Live<bool> navigateOnBrowse = new Live<bool>();
-        Live<bool> openArticlesInNewTab = new Live<bool>();
-		Live<bool> showToolTips = new Live<bool>();
+        Live<bool> updateOnBrowse;
+        Live<bool> navigateOnBrowse;
+        Live<bool> openArticlesInNewTab;
+		Live<bool> showToolTips;
 		string drag_url = null;
 		bool loadHomePage = false;
 		/// <summary>

@@ -102,6 +102,7 @@ namespace Gardadex
                         selectedFeed.LoadTable();
                         selectedFeed.Selected = true;
                     }
+                    if (ItemList != null) ItemList.TargetFeed = selectedFeed;
 
                     // Specified feed has been selected, view has been updated
                     if (SelectedFeedChanged != null) SelectedFeedChanged(this, new SelectedFeedChangedEventArgs(oldFeed, selectedFeed, action));
@@ -991,7 +992,7 @@ namespace Gardadex
             Settings.Default.ShowOnlySubscribedFeeds = subscribedFeeds_button.Checked;
             // Before database init completes the setting is stored but the list is not rebuilt.
             // OnLoad setting Checked can fire this handler early.
-            if (GardadexApp.dbInitBlock.State == BlockState.Complete)
+            if (GardadexApp.dbInitBlock.State == BlockState.Finished)
             {
                 FilterFeeds();
             }

@@ -6,7 +6,6 @@ using System.Data.Common;
 using System.Data.SqlServerCe;
 using System.IO;
 
-using Lapdog;
 using Lapdog.CodeBlocks;
 using LapDog.LiveObjects;
 
@@ -179,7 +178,7 @@ namespace Gardadex
 				// max() over an empty version table yields DBNull, which leaves version at 0.
 				object objVersion = cmd.ExecuteScalar();
 				if (objVersion != DBNull.Value)
-					version = (long)objVersion;
+					version = System.Convert.ToInt64(objVersion);
 					
 				if (version == 0)
 				{

@@ -16,7 +16,7 @@ namespace Gardadex
 	/// Borderless corner popup listing new articles; it fades in, waits, then fades out and clears
 	/// its list unless the pointer is over it or it is pinned.
 	/// </summary>
-	internal class NotifyPopup : System.Windows.Forms.Form
+	public class NotifyPopup : System.Windows.Forms.Form
 	{
 		private const int SW_SHOWNOACTIVATE = 4;
 		[DllImport("user32.dll")]
@@ -405,11 +405,9 @@ namespace Gardadex
 		
 		private void listView1_CellMouseDown(object sender, CellMouseEventArgs e)
 		{
-			
-			GardadexItem item = (GardadexItem)(e.Cell.Row.Tag);
-			
 			if (e.Cell != null)
 			{
+				GardadexItem item = (GardadexItem)(e.Cell.Row.Tag);
 				// Column 0 toggles the flag; any other column opens the article.
 				if (e.Cell.Index == 0)
 				{
@@ -676,7 +674,7 @@ namespace Gardadex
 			List<GardadexItem> items = new List<GardadexItem>(this.listView1.Items.Count);
 			foreach (Row item in this.listView1.TableModel.Rows)
 			{
-			  items.Add((GardadexItem)item.Tag);
+			  if (item.Tag != null) items.Add((GardadexItem)item.Tag);
 			}
 			GardadexApp.Announce_Speech(items);
 		}

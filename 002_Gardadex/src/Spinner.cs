@@ -59,7 +59,7 @@ namespace Gardadex
             this.components = new Container();
             this.pictureBox1 = new PictureBox();
             this.spin_timer = new Timer(this.components);
-            this.pictureBox1.BeginInit();
+            ((ISupportInitialize)this.pictureBox1).BeginInit();
             base.SuspendLayout();
             this.pictureBox1.Dock = DockStyle.Fill;
             this.pictureBox1.Location = new Point(0, 0);
@@ -74,7 +74,7 @@ namespace Gardadex
             base.Controls.Add(this.pictureBox1);
             base.Name = "Spinner";
             base.Size = new Size(0x10, 0x10);
-            this.pictureBox1.EndInit();
+            ((ISupportInitialize)this.pictureBox1).EndInit();
             base.ResumeLayout(false);
         }
 

@@ -34,6 +34,7 @@ namespace Gardadex
                 priorityCol.CellEditor = new ComboBoxCellEditor();
                 priorityCol.Editable = true;
                 priorityCol.IsComboBox = true;
+                cols.Add(priorityCol);
 
                 return cols;
             }
@@ -63,15 +64,18 @@ namespace Gardadex
             }
         }
 
-        /// <summary>
-        /// Only the word text is written back. Edits to other columns are ignored without error.
-        /// </summary>
         public override void SetEditAttribute(object target, string columnName, object value)
         {
             switch (columnName)
             {
                 case "Watchword":
                     (((Watchword)target)).Word = (string)value;
+                    break;
+                case "Enabled":
+                    ((Watchword)target).Enabled = (bool)value;
+                    break;
+                case "Priority":
+                    ((Watchword)target).Priority = (Watchword.PriorityValue)Enum.Parse(typeof(Watchword.PriorityValue), value.ToString());
                     break;
             }
         }

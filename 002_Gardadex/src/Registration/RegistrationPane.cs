@@ -7,6 +7,7 @@ namespace Gardadex.Registration
 	{
 		public RegistrationPane()
 		{
+			InitializeComponent();
 		}
 
 		private string title;

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Gardadex
+{
+    /// <summary>
+    /// The main window's split panes.
+    /// </summary>
+    public class LiveSplitContainer : SplitContainer
+    {
+    }
+}
