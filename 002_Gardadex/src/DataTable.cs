@@ -29,6 +29,7 @@ namespace Gardadex
 		List<DataRow> addedRows = new List<DataRow>();
 		List<DataRow> modifiedRows = new List<DataRow>();
 		int updateLevel;
+		DataRow adding;
 		bool eventsEnabled = true;
 
 		public object Tag;
@@ -58,11 +59,21 @@ namespace Gardadex
 			if (--updateLevel == 0) RaiseTableChanged();
 		}
 
+		/// <summary>
+		/// Loading a new row with a LoadOption reports ChangeCurrentAndOriginal, so a row that is
+		/// still detached while changing counts as added.
+		/// </summary>
+		protected override void OnRowChanging(DataRowChangeEventArgs e)
+		{
+			adding = e.Row.RowState == DataRowState.Detached ? e.Row : null;
+			base.OnRowChanging(e);
+		}
+
 		protected override void OnRowChanged(DataRowChangeEventArgs e)
 		{
 			base.OnRowChanged(e);
 			if (!eventsEnabled) return;
-			if (e.Action == DataRowAction.Add)
+			if (e.Action == DataRowAction.Add || e.Row == adding)
 				addedRows.Add(e.Row);
 			else if ((e.Action == DataRowAction.Change || e.Action == DataRowAction.ChangeCurrentAndOriginal || e.Action == DataRowAction.ChangeOriginal)
 				&& !addedRows.Contains(e.Row) && !modifiedRows.Contains(e.Row))

@@ -66,6 +66,7 @@ namespace Gardadex
             this.restoreTabs_checkBox = new System.Windows.Forms.CheckBox();
             this.currentPage_button = new System.Windows.Forms.Button();
             this.customPageUrl_textBox = new System.Windows.Forms.TextBox();
+            this.watchwords_button = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();
             this.behavior_groupBox.SuspendLayout();
             this.groupBox2.SuspendLayout();
@@ -454,8 +455,19 @@ namespace Gardadex
             this.customPageUrl_textBox.Size = new System.Drawing.Size(220, 21);
             this.customPageUrl_textBox.TabIndex = 4;
             // 
+            // watchwords_button
+            // 
+            this.watchwords_button.Location = new System.Drawing.Point(0, 351);
+            this.watchwords_button.Name = "watchwords_button";
+            this.watchwords_button.Size = new System.Drawing.Size(90, 23);
+            this.watchwords_button.TabIndex = 7;
+            this.watchwords_button.Text = "Watchwords...";
+            this.watchwords_button.UseVisualStyleBackColor = true;
+            this.watchwords_button.Click += new System.EventHandler(this.watchwords_button_Click);
+            // 
             // GeneralOptionsPane
             // 
+            this.Controls.Add(this.watchwords_button);
             this.Controls.Add(this.groupBox6);
             this.Controls.Add(this.groupBox5);
             this.Controls.Add(this.groupBox4);
@@ -466,7 +478,7 @@ namespace Gardadex
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Image = Gardadex.Properties.Resources.applications_system_48;
             this.Name = "GeneralOptionsPane";
-            this.Size = new System.Drawing.Size(491, 345);
+            this.Size = new System.Drawing.Size(491, 374);
             this.SupportDefaults = true;
             this.Title = "General Options";
             this.groupBox1.ResumeLayout(false);
@@ -524,5 +536,6 @@ namespace Gardadex
         private System.Windows.Forms.Button currentPage_button;
         private System.Windows.Forms.TextBox customPageUrl_textBox;
         private System.Windows.Forms.ComboBox startup_comboBox;
+        private System.Windows.Forms.Button watchwords_button;
     }
 }

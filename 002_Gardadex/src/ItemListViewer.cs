@@ -27,7 +27,6 @@ namespace Gardadex
             get { return targetFeed; }
             set
             {
-                SaveState();
                 targetFeed = value;
                 IsUpdating = value != null && value.IsUpdating;
                 BeginFilter();
@@ -284,6 +283,7 @@ namespace Gardadex
 
         private void search_textBox_TextChanged(object sender, EventArgs e)
         {
+            SaveState();
             FilterItems();
         }
 

@@ -7,6 +7,10 @@ namespace Gardadex {
 	/// work to GlobalContext.
 	/// </summary>
 	public class RemoteListener: MarshalByRefObject {
+		public override object InitializeLifetimeService() {
+			return null;
+		}
+
 		public bool BringToFront() {
 			bool quitting = false;
 

@@ -28,7 +28,7 @@ namespace Gardadex {
 		}
 
 		public Watchword(GardadexFeed targetFeed, string word, PriorityValue priority, bool enabled) {
-			DataTable table;
+			System.Data.DataTable table;
 
 			// A null feed makes a global watchword, stored in the watchwords_global table without
 			// a feed_id.

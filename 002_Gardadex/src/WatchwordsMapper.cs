@@ -59,6 +59,9 @@ namespace Gardadex
                 case "Watchword":
                     return ((Watchword)in_object).Word;
 
+                case "Priority":
+                    return ((Watchword)in_object).Priority;
+
                 default :
                     return "";
             }
@@ -75,7 +78,10 @@ namespace Gardadex
                     ((Watchword)target).Enabled = (bool)value;
                     break;
                 case "Priority":
-                    ((Watchword)target).Priority = (Watchword.PriorityValue)Enum.Parse(typeof(Watchword.PriorityValue), value.ToString());
+                    // Typed text that names no priority is ignored.
+                    Watchword.PriorityValue priority;
+                    if (Enum.TryParse(Convert.ToString(value), true, out priority) && Enum.IsDefined(typeof(Watchword.PriorityValue), priority))
+                        ((Watchword)target).Priority = priority;
                     break;
             }
         }

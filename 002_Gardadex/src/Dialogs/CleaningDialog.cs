@@ -104,6 +104,10 @@ namespace Gardadex.Dialogs {
 
         #region function CleanUpAsync
         public void CleanUpAsync () {
+            // The cleanup thread reports through Invoke, which needs a handle even when the
+            // dialog is not shown.
+            if ( !IsHandleCreated )
+                CreateHandle ();
             // The selection is cleared before any feed rows are deleted.
             GardadexApp.NotifyWindow.Hide ();
             if ( GardadexApp.MainWindow != null )
@@ -187,7 +191,7 @@ namespace Gardadex.Dialogs {
             bool clean_unsubscribed = Settings.Default.Cleanup_CleanUnsubscribedFeeds;
 
             foreach ( GardadexFeed feed in feeds ) {
-                if ( ( !feed.Deleted ) && ( feed.AllowCleanup || clean_unsubscribed || feed.AllowUpdates.State ) )
+                if ( ( !feed.Deleted ) && ( clean_unsubscribed || feed.AllowUpdates.State ) )
                     count++;
             }
 
@@ -331,6 +335,7 @@ namespace Gardadex.Dialogs {
             // abort.
             if ( cleanupBlock != null ) {
                 cleanupBlock.Abort ();
+                GardadexApp.Db.FeedsTable.EventsEnabled = true;
             }
         }
         #endregion

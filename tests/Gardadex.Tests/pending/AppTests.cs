@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Gardadex.Properties;
+using Xunit;
+
+namespace Gardadex.Tests
+{
+    public class AppTests
+    {
+        static readonly string data = Path.Combine(Path.GetTempPath(), "gardadex-app-" + Guid.NewGuid().ToString("N"));
+
+        static AppTests()
+        {
+            Settings.Default.ShowPopupNotifications = false;
+            UiHost.Run(() => GardadexApp.Init(data));
+            SpinWait.SpinUntil(() => GardadexApp.dbInitBlock.IsFinished, 60000);
+        }
+
+        static GardadexFeed LocalFeed(string name, bool subscribe, params string[] titles)
+        {
+            string file = Path.Combine(data, name + ".xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>" + name + "</title><link>http://example.test/</link><description>d</description>"
+                + string.Concat(titles.Select((t, i) => "<item><title>" + t + "</title><link>http://example.test/" + name + "/" + i + "</link><description>d</description><pubDate>"
+                + DateTime.UtcNow.ToString("r") + "</pubDate></item>")) + "</channel></rss>");
+            return GardadexApp.IdentifyFeed(new Uri(file).AbsoluteUri, name, subscribe, false);
+        }
+
+        static void Refresh(GardadexFeed feed, int count)
+        {
+            UiHost.Run(() => GardadexApp.RefreshAllFeeds());
+            Assert.True(UiHost.WaitFor(() => feed.GetAllItems().Count == count));
+        }
+
+        [Fact]
+        public void IdentifyFeedAddsOnceAndFindsAgain()
+        {
+            int before = GardadexApp.Feeds.Count;
+            GardadexFeed first = GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false);
+            Assert.Same(first, GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false));
+            Assert.Equal(before + 1, GardadexApp.Feeds.Count);
+            Assert.Single(GardadexApp.Db.FeedsTable.Select("url = 'http://example.test/once.xml'"));
+        }
+
+        [Fact]
+        public void RefreshAllFeedsRefreshesSubscribedFeeds()
+        {
+            GardadexFeed unsubscribed = LocalFeed("unsubscribed", false, "Three");
+            Refresh(LocalFeed("subscribed", true, "One", "Two"), 2);
+            Assert.Empty(unsubscribed.GetAllItems());
+        }
+
+        [Fact]
+        public void AnnounceSpeechAppliesPhonetics()
+        {
+            GardadexFeed feed = LocalFeed("speech", true, "New GUI released");
+            Refresh(feed, 1);
+            Settings.Default.Speech_PhoneticReplacements = new[] { new PhoneticReplacement { replace = "GUI", with = "gooey" } };
+            TextWriter console = Console.Out;
+            StringWriter spoken = new StringWriter();
+            Console.SetOut(spoken);
+            try
+            {
+                GardadexApp.Announce_Speech(feed.GetAllItems());
+                SpinWait.SpinUntil(() => spoken.ToString().Contains("gooey"), 5000);
+            }
+            finally { Console.SetOut(console); }
+            Assert.Contains("New gooey released", spoken.ToString());
+        }
+
+        [Fact]
+        public void SendDailyDigestMailsThePeriodsArticles()
+        {
+            GardadexFeed feed = LocalFeed("digest", true, "Digest article");
+            Refresh(feed, 1);
+            feed.DailyDigest.State = true;
+            TcpListener smtp = new TcpListener(IPAddress.Loopback, 0);
+            smtp.Start();
+            Settings.Default.SmtpHost = "127.0.0.1";
+            Settings.Default.SmtpPort = ((IPEndPoint)smtp.LocalEndpoint).Port;
+            Task<string> mail = Task.Run(() => ReceiveMail(smtp));
+            GardadexApp.SendDailyDigest(DateTime.Now.AddDays(-1), DateTime.Now.AddMinutes(1));
+            Assert.Contains("Digest article", mail.Result);
+            smtp.Stop();
+        }
+
+        static string ReceiveMail(TcpListener listener)
+        {
+            using (TcpClient client = listener.AcceptTcpClient())
+            {
+                StreamReader r = new StreamReader(client.GetStream());
+                StreamWriter w = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                StringBuilder body = new StringBuilder();
+                bool inData = false;
+                w.WriteLine("220 localhost");
+                for (string line; (line = r.ReadLine()) != null; )
+                {
+                    if (inData && line == ".") { inData = false; w.WriteLine("250 OK"); }
+                    else if (inData) body.AppendLine(line);
+                    else if (line.StartsWith("DATA")) { inData = true; w.WriteLine("354 Go on"); }
+                    else if (line.StartsWith("QUIT")) { w.WriteLine("221 Bye"); break; }
+                    else w.WriteLine("250 OK");
+                }
+                return body.ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Data.SqlServerCe;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Gardadex.Dialogs;
+using Gardadex.Properties;
+using Xunit;
+
+namespace Gardadex.Tests
+{
+    public class DialogTests
+    {
+        static DialogTests()
+        {
+            // The app's database and UI thread, started once by AppTests.
+            RuntimeHelpers.RunClassConstructor(typeof(AppTests).TypeHandle);
+            UiHost.Run(() =>
+            {
+                if (GardadexApp.MainWindow == null) GardadexApp.MainWindow = new FeedBrowser3();
+                if (GardadexApp.NotifyWindow == null) GardadexApp.NotifyWindow = new NotifyPopup();
+            });
+        }
+
+        static void Click(Control form, string button)
+        {
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        [Fact]
+        public void OptionsOkSavesAGeneralOptionAndCancelLeavesIt()
+        {
+            UiHost.Run(() =>
+            {
+                bool before = Settings.Default.ShowSplashScreen;
+                OptionsDialog dialog = GardadexApp.OptionsDialog;
+                dialog.Show("General Options");
+                CheckBox box = (CheckBox)dialog.Controls.Find("showSplashScreen_checkBox", true)[0];
+                box.Checked = !before;
+                Click(dialog, "cancel_button");
+                Assert.Equal(before, Settings.Default.ShowSplashScreen);
+                dialog.Show("General Options");
+                Assert.Equal(before, box.Checked);
+                box.Checked = !before;
+                Click(dialog, "ok_button");
+                Assert.False(dialog.Visible);
+                Assert.Equal(!before, Settings.Default.ShowSplashScreen);
+                Settings.Default.ShowSplashScreen = before;
+            });
+        }
+
+        [Fact]
+        public void CleanUpDeletesOldArticlesButKeepsFlaggedUnreadAndNoted()
+        {
+            GardadexFeed feed = null;
+            UiHost.Run(() => feed = GardadexApp.IdentifyFeed("http://example.test/cleanup.xml", "Cleanup", true, false));
+            DateTime old = DateTime.Now.AddDays(-90);
+            using (SqlCeConnection conn = GardadexApp.Db.CreateConnection())
+            {
+                foreach (object[] item in new[] { new object[] { "old", old, false, "" }, new object[] { "flagged", old, true, "" },
+                    new object[] { "noted", old, false, "a note" }, new object[] { "recent", DateTime.Now, false, "" } })
+                {
+                    SqlCeCommand cmd = new SqlCeCommand("insert into items (feed_id, title, received, is_read, flagged, deleted, note) values (@feed_id, @title, @received, 0, @flagged, 0, @note)", conn);
+                    cmd.Parameters.AddWithValue("@feed_id", feed.Id);
+                    cmd.Parameters.AddWithValue("@title", item[0]);
+                    cmd.Parameters.AddWithValue("@received", item[1]);
+                    cmd.Parameters.AddWithValue("@flagged", item[2]);
+                    cmd.Parameters.AddWithValue("@note", item[3]);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            Settings.Default.Cleanup_HasMaxFeeds = Settings.Default.Cleanup_DeleteOldFeeds = false;
+            Settings.Default.Cleanup_HasMaxArticles = Settings.Default.Cleanup_RemoveDeletedArticles = false;
+            Settings.Default.Cleanup_DeleteOldArticles = Settings.Default.Cleanup_DontDeleteUnreadFlagged = Settings.Default.Cleanup_DontDeleteNotes = true;
+            Settings.Default.Cleanup_DeleteArticlesOlderThan = TimeSpan.FromDays(30);
+            CleaningDialog dialog = null;
+            UiHost.Run(() => (dialog = GardadexApp.CleaningDialog).CleanUpAsync());
+            Assert.True(UiHost.WaitFor(() => dialog.IsDisposed));
+            Assert.Equal(new[] { "flagged", "noted", "recent" }, feed.Query("1 = 1").Select(i => i.Title).OrderBy(t => t));
+        }
+
+        [Fact]
+        public void AWatchwordAddedInTheDialogIsSaved()
+        {
+            UiHost.Run(() =>
+            {
+                WatchwordsDialog dialog = GardadexApp.WatchwordsDialog;
+                dialog.Show();
+                Click(dialog, "addButton");
+                ListViewer viewer = (ListViewer)dialog.Controls.Find("listViewer", true)[0];
+                viewer.Controls.OfType<TextBox>().Single().Text = "kumquat";
+                viewer.EditCell(-1, -1);
+                dialog.Close();
+            });
+            Assert.Equal(1, GardadexApp.Db.Scalar<int>("select count(*) from watchwords_global where word = 'kumquat'"));
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using Gardadex.Properties;
+using Xunit;
+
+namespace Gardadex.Tests
+{
+    public class ViewTests
+    {
+        private static GardadexFeed NewFeed(params string[] titles)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "gardadex-views-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            if (GardadexApp.Db == null) GardadexApp.Db = new GardadexDb(dir, "views.sdf", "");
+            string file = Path.Combine(dir, "feed.xml");
+            string items = "";
+            foreach (string title in titles) items += "<item><title>" + title + "</title><link>http://127.0.0.1/" + title.Replace(" ", "") + dir.GetHashCode() + "</link></item>";
+            File.WriteAllText(file, "<rss version=\"2.0\"><channel><title>Views</title><link>http://127.0.0.1/</link>" + items + "</channel></rss>");
+            return GardadexApp.IdentifyFeed(file, "Views", true, false);
+        }
+
+        [Fact]
+        public void SelectingAFeedListsItsArticlesAndTheFiltersNarrowThem()
+        {
+            GardadexFeed feed = NewFeed("Apple pie", "Banana split", "Cherry tart");
+            feed.Refresh();
+            FeedViewer feeds = new FeedViewer();
+            ItemListViewer articles = new ItemListViewer();
+            feeds.ItemList = articles;
+            feeds.SelectedFeed = feed;
+            Assert.Equal(3, articles.ListViewer.Items.Count);
+
+            feed.GetAllItems().Find(i => i.Title == "Banana split").cmd_Flag.Execute();
+            articles.BeginFilter();
+            articles.FilterAll = true;
+            articles.FlagFilter = ItemListViewer.FlagFilterOptions.AllFlagged;
+            articles.EndFilter();
+            Assert.Equal("Banana split", ((GardadexItem)articles.ListViewer.Items[0]).Title);
+            Assert.Single(articles.ListViewer.Items);
+
+            articles.FilterAll = false;
+            feed.Search = "tart";
+            articles.TargetFeed = feed;
+            articles.ShowSearchBar.State = true;
+            Assert.Equal("Cherry tart", ((GardadexItem)articles.ListViewer.Items[0]).Title);
+            Assert.Single(articles.ListViewer.Items);
+        }
+
+        [Fact]
+        public void ANewArticleOfARefreshedFeedReachesThePopup()
+        {
+            GardadexFeed feed = NewFeed("Fresh news");
+            Settings.Default.ShowPopupNotifications = true;
+            IList popupItems = null;
+            UiHost.Run(() =>
+            {
+                GardadexApp.NotifyWindow = new NotifyPopup();
+                ListViewer list = (ListViewer)typeof(NotifyPopup).GetField("listView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GardadexApp.NotifyWindow);
+                popupItems = list.Items;
+                feed.RefreshAuto(true);
+            });
+            Assert.True(UiHost.WaitFor(() => popupItems.Count > 0));
+            Assert.Equal("Fresh news", ((GardadexItem)popupItems[0]).Title);
+        }
+
+        [Fact]
+        public void AWatchwordEditIsKept()
+        {
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.Columns.Add("word", typeof(string));
+            table.Columns.Add("priority", typeof(short));
+            table.Columns.Add("enabled", typeof(bool));
+            Watchword watchword = new Watchword(table.Rows.Add("news", (short)3, true));
+            ListMapper mapper = (ListMapper)Activator.CreateInstance(typeof(ListMapper).Assembly.GetType("Gardadex.WatchwordsMapper"), true);
+            Assert.Contains(mapper.Columns, c => c.ColumnName == "Priority");
+            mapper.SetEditAttribute(watchword, "Enabled", false);
+            mapper.SetEditAttribute(watchword, "Priority", "High");
+            Assert.False(watchword.Enabled);
+            Assert.Equal(Watchword.PriorityValue.High, watchword.Priority);
+        }
+    }
+}
