@@ -63,19 +63,26 @@ namespace Gardadex
 
             Application.EnableVisualStyles();
             Init(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Gardadex"));
-
-            splash = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.CenterScreen, Size = new Size(300, 80), Text = "FeedBeast™" };
-            splash.Controls.Add(new Label { Text = "FeedBeast™ is loading...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
-            if (Settings.Default.ShowSplashScreen) splash.Show();
-
-            MainWindow = new FeedBrowser3();
-            NotifyWindow = new NotifyPopup();
+            CreateWindows();
             Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e) { MainWindow.HandleException(e.Exception); };
             Application.Run(MainWindow);
 
             Settings.Default.Save();
             DbThread.Dispose();
             File.Delete(RecoveryFile);
+        }
+
+        /// <summary>
+        /// Shows the splash screen when asked for, then creates the main window and the popup.
+        /// </summary>
+        public static void CreateWindows()
+        {
+            splash = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.CenterScreen, Size = new Size(300, 80), Text = "FeedBeast™" };
+            splash.Controls.Add(new Label { Text = "FeedBeast™ is loading...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+            if (Settings.Default.ShowSplashScreen) splash.Show();
+
+            MainWindow = new FeedBrowser3();
+            NotifyWindow = new NotifyPopup();
         }
 
         /// <summary>

@@ -47,58 +47,67 @@ namespace Gardadex.Tests
         [Fact]
         public void CommandFollowsItsDependenciesAndViewers()
         {
-            Live<bool> allowed = new Live<bool>(false);
-            int runs = 0;
-            Command command = new Command("target");
-            command.Dependencies.Add("allowed", allowed);
-            command.EvaluateMethod = delegate(LiveDictionary<string, ILiveObject> inputs) { return ((Live<bool>)inputs["allowed"]).State; };
-            command.ExecuteMethod = delegate(object target) { runs++; };
-            ToolStripButton button = command.ViewAsToolStripButton("Go", null);
-            ToolStripMenuItem item = command.ViewAsToolStripMenuItem("Go", null);
-            Assert.False(command.CanExecute);
-            Assert.False(button.Enabled);
-            Assert.False(item.Enabled);
-            Assert.ThrowsAny<System.Exception>(() => command.Execute());
-            allowed.State = true;
-            Assert.True(command.CanExecute);
-            Assert.True(button.Enabled);
-            Assert.True(item.Enabled);
-            command.Execute();
-            Assert.Equal(1, runs);
+            UiHost.Run(() =>
+            {
+                Live<bool> allowed = new Live<bool>(false);
+                int runs = 0;
+                Command command = new Command("target");
+                command.Dependencies.Add("allowed", allowed);
+                command.EvaluateMethod = delegate(LiveDictionary<string, ILiveObject> inputs) { return ((Live<bool>)inputs["allowed"]).State; };
+                command.ExecuteMethod = delegate(object target) { runs++; };
+                ToolStripButton button = command.ViewAsToolStripButton("Go", null);
+                ToolStripMenuItem item = command.ViewAsToolStripMenuItem("Go", null);
+                Assert.False(command.CanExecute);
+                Assert.False(button.Enabled);
+                Assert.False(item.Enabled);
+                Assert.ThrowsAny<System.Exception>(() => command.Execute());
+                allowed.State = true;
+                Assert.True(command.CanExecute);
+                Assert.True(button.Enabled);
+                Assert.True(item.Enabled);
+                command.Execute();
+                Assert.Equal(1, runs);
+            });
         }
 
         [Fact]
         public void ViewersKeepControlAndValueInStep()
         {
-            Live<bool> flag = new Live<bool>(false);
-            BooleanToolStripMenuItemViewer menu = new BooleanToolStripMenuItemViewer(flag, "Flag", null);
-            flag.State = true;
-            Assert.True(menu.Checked);
-            menu.Checked = false;
-            Assert.False(flag.State);
+            UiHost.Run(() =>
+            {
+                Live<bool> flag = new Live<bool>(false);
+                BooleanToolStripMenuItemViewer menu = new BooleanToolStripMenuItemViewer(flag, "Flag", null);
+                flag.State = true;
+                Assert.True(menu.Checked);
+                menu.Checked = false;
+                Assert.False(flag.State);
 
-            Live<string> text = new Live<string>("one");
-            TextBoxViewer box = new TextBoxViewer(text);
-            Assert.Equal("one", box.Text);
-            text.State = "two";
-            Assert.Equal("two", box.Text);
-            box.Text = "three";
-            Assert.Equal("three", text.State);
+                Live<string> text = new Live<string>("one");
+                TextBoxViewer box = new TextBoxViewer(text);
+                Assert.Equal("one", box.Text);
+                text.State = "two";
+                Assert.Equal("two", box.Text);
+                box.Text = "three";
+                Assert.Equal("three", text.State);
+            });
         }
 
         [Fact]
         public void BrowserCommandsFollowItsValues()
         {
-            LiveWebBrowser browser = new LiveWebBrowser();
-            Assert.False(browser.cmd_Back.CanExecute);
-            browser.CanGoBack.State = true;
-            Assert.True(browser.cmd_Back.CanExecute);
-            browser.CanGoForward.State = true;
-            Assert.True(browser.cmd_Forward.CanExecute);
-            browser.IsBusy.State = true;
-            Assert.True(browser.cmd_Stop.CanExecute);
-            browser.IsBusy.State = false;
-            Assert.False(browser.cmd_Stop.CanExecute);
+            UiHost.Run(() =>
+            {
+                LiveWebBrowser browser = new LiveWebBrowser();
+                Assert.False(browser.cmd_Back.CanExecute);
+                browser.CanGoBack.State = true;
+                Assert.True(browser.cmd_Back.CanExecute);
+                browser.CanGoForward.State = true;
+                Assert.True(browser.cmd_Forward.CanExecute);
+                browser.IsBusy.State = true;
+                Assert.True(browser.cmd_Stop.CanExecute);
+                browser.IsBusy.State = false;
+                Assert.False(browser.cmd_Stop.CanExecute);
+            });
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Lapdog.CodeBlocks;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Gardadex.Tests
 {
     /// <summary>
@@ -50,6 +52,46 @@ namespace Gardadex.Tests
                 }
             }
             invoker.Invoke(action);
+        }
+
+        /// <summary>
+        /// Starts the program's services once, as Main does, in a fresh data folder; returns it.
+        /// </summary>
+        public static string StartApp()
+        {
+            lock (Dismissed)
+            {
+                if (DataPath == null)
+                {
+                    string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gardadex-tests-" + Guid.NewGuid().ToString("N"));
+                    Gardadex.Properties.Settings.Default.Reset();
+                    Gardadex.Properties.Settings.Default.ShowPopupNotifications = false;
+                    Gardadex.Properties.Settings.Default.ShowWelcomeScreen = false;
+                    Run(delegate { GardadexApp.Init(path); });
+                    WaitFor(() => GardadexApp.dbInitBlock.IsFinished);
+                    DataPath = path;
+                }
+                return DataPath;
+            }
+        }
+
+        public static string DataPath;
+
+        /// <summary>
+        /// Starts the services and opens the main window and the popup as Main does.
+        /// </summary>
+        public static FeedBrowser3 StartWindow()
+        {
+            StartApp();
+            Run(delegate
+            {
+                if (GardadexApp.MainWindow == null)
+                {
+                    GardadexApp.CreateWindows();
+                    GardadexApp.MainWindow.Show();
+                }
+            });
+            return GardadexApp.MainWindow;
         }
 
         public static bool WaitFor(Func<bool> condition)

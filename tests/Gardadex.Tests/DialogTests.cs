@@ -13,13 +13,7 @@ namespace Gardadex.Tests
     {
         static DialogTests()
         {
-            // The app's database and UI thread, started once by AppTests.
-            RuntimeHelpers.RunClassConstructor(typeof(AppTests).TypeHandle);
-            UiHost.Run(() =>
-            {
-                if (GardadexApp.MainWindow == null) GardadexApp.MainWindow = new FeedBrowser3();
-                if (GardadexApp.NotifyWindow == null) GardadexApp.NotifyWindow = new NotifyPopup();
-            });
+            UiHost.StartWindow();
         }
 
         static void Click(Control form, string button)

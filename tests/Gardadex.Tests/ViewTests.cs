@@ -13,39 +13,43 @@ namespace Gardadex.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "gardadex-views-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            if (GardadexApp.Db == null) GardadexApp.Db = new GardadexDb(dir, "views.sdf", "");
+            UiHost.StartApp();
             string file = Path.Combine(dir, "feed.xml");
             string items = "";
             foreach (string title in titles) items += "<item><title>" + title + "</title><link>http://127.0.0.1/" + title.Replace(" ", "") + dir.GetHashCode() + "</link></item>";
             File.WriteAllText(file, "<rss version=\"2.0\"><channel><title>Views</title><link>http://127.0.0.1/</link>" + items + "</channel></rss>");
-            return GardadexApp.IdentifyFeed(file, "Views", true, false);
+            GardadexFeed feed = null;
+            UiHost.Run(() => feed = GardadexApp.IdentifyFeed(file, "Views", true, false));
+            return feed;
         }
 
         [Fact]
         public void SelectingAFeedListsItsArticlesAndTheFiltersNarrowThem()
         {
-            GardadexFeed feed = NewFeed("Apple pie", "Banana split", "Cherry tart");
-            feed.Refresh();
-            FeedViewer feeds = new FeedViewer();
-            ItemListViewer articles = new ItemListViewer();
-            feeds.ItemList = articles;
-            feeds.SelectedFeed = feed;
-            Assert.Equal(3, articles.ListViewer.Items.Count);
+            FeedViewer feeds = UiHost.StartWindow().FeedView;
+            UiHost.Run(() =>
+            {
+                GardadexFeed feed = NewFeed("Apple pie", "Banana split", "Cherry tart");
+                feed.Refresh();
+                ItemListViewer articles = feeds.ItemList;
+                feeds.SelectedFeed = feed;
+                Assert.Equal(3, articles.ListViewer.Items.Count);
 
-            feed.GetAllItems().Find(i => i.Title == "Banana split").cmd_Flag.Execute();
-            articles.BeginFilter();
-            articles.FilterAll = true;
-            articles.FlagFilter = ItemListViewer.FlagFilterOptions.AllFlagged;
-            articles.EndFilter();
-            Assert.Equal("Banana split", ((GardadexItem)articles.ListViewer.Items[0]).Title);
-            Assert.Single(articles.ListViewer.Items);
+                feed.GetAllItems().Find(i => i.Title == "Banana split").cmd_Flag.Execute();
+                articles.BeginFilter();
+                articles.FilterAll = true;
+                articles.FlagFilter = ItemListViewer.FlagFilterOptions.AllFlagged;
+                articles.EndFilter();
+                Assert.Equal("Banana split", ((GardadexItem)articles.ListViewer.Items[0]).Title);
+                Assert.Single(articles.ListViewer.Items);
 
-            articles.FilterAll = false;
-            feed.Search = "tart";
-            articles.TargetFeed = feed;
-            articles.ShowSearchBar.State = true;
-            Assert.Equal("Cherry tart", ((GardadexItem)articles.ListViewer.Items[0]).Title);
-            Assert.Single(articles.ListViewer.Items);
+                articles.FilterAll = false;
+                feed.Search = "tart";
+                articles.TargetFeed = feed;
+                articles.ShowSearchBar.State = true;
+                Assert.Equal("Cherry tart", ((GardadexItem)articles.ListViewer.Items[0]).Title);
+                Assert.Single(articles.ListViewer.Items);
+            });
         }
 
         [Fact]
@@ -54,9 +58,9 @@ namespace Gardadex.Tests
             GardadexFeed feed = NewFeed("Fresh news");
             Settings.Default.ShowPopupNotifications = true;
             IList popupItems = null;
+            UiHost.StartWindow();
             UiHost.Run(() =>
             {
-                GardadexApp.NotifyWindow = new NotifyPopup();
                 ListViewer list = (ListViewer)typeof(NotifyPopup).GetField("listView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GardadexApp.NotifyWindow);
                 popupItems = list.Items;
                 feed.RefreshAuto(true);
@@ -73,7 +77,7 @@ namespace Gardadex.Tests
             table.Columns.Add("priority", typeof(short));
             table.Columns.Add("enabled", typeof(bool));
             Watchword watchword = new Watchword(table.Rows.Add("news", (short)3, true));
-            ListMapper mapper = (ListMapper)Activator.CreateInstance(typeof(ListMapper).Assembly.GetType("Gardadex.WatchwordsMapper"), true);
+            ListMapper mapper = new WatchwordsMapper();
             Assert.Contains(mapper.Columns, c => c.ColumnName == "Priority");
             mapper.SetEditAttribute(watchword, "Enabled", false);
             mapper.SetEditAttribute(watchword, "Priority", "High");

@@ -12,8 +12,7 @@ namespace Gardadex.Tests
 
         static DataTests()
         {
-            // The app's database and UI thread, started once by AppTests.
-            RuntimeHelpers.RunClassConstructor(typeof(AppTests).TypeHandle);
+            UiHost.StartApp();
             Directory.CreateDirectory(dir);
         }
 

@@ -13,14 +13,7 @@ namespace Gardadex.Tests
 {
     public class AppTests
     {
-        static readonly string data = Path.Combine(Path.GetTempPath(), "gardadex-app-" + Guid.NewGuid().ToString("N"));
-
-        static AppTests()
-        {
-            Settings.Default.ShowPopupNotifications = false;
-            UiHost.Run(() => GardadexApp.Init(data));
-            SpinWait.SpinUntil(() => GardadexApp.dbInitBlock.IsFinished, 60000);
-        }
+        static readonly string data = UiHost.StartApp();
 
         static GardadexFeed LocalFeed(string name, bool subscribe, params string[] titles)
         {
@@ -28,7 +21,9 @@ namespace Gardadex.Tests
             File.WriteAllText(file, "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>" + name + "</title><link>http://example.test/</link><description>d</description>"
                 + string.Concat(titles.Select((t, i) => "<item><title>" + t + "</title><link>http://example.test/" + name + "/" + i + "</link><description>d</description><pubDate>"
                 + DateTime.UtcNow.ToString("r") + "</pubDate></item>")) + "</channel></rss>");
-            return GardadexApp.IdentifyFeed(new Uri(file).AbsoluteUri, name, subscribe, false);
+            GardadexFeed feed = null;
+            UiHost.Run(() => feed = GardadexApp.IdentifyFeed(new Uri(file).AbsoluteUri, name, subscribe, false));
+            return feed;
         }
 
         static void Refresh(GardadexFeed feed, int count)
@@ -40,11 +35,14 @@ namespace Gardadex.Tests
         [Fact]
         public void IdentifyFeedAddsOnceAndFindsAgain()
         {
-            int before = GardadexApp.Feeds.Count;
-            GardadexFeed first = GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false);
-            Assert.Same(first, GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false));
-            Assert.Equal(before + 1, GardadexApp.Feeds.Count);
-            Assert.Single(GardadexApp.Db.FeedsTable.Select("url = 'http://example.test/once.xml'"));
+            UiHost.Run(() =>
+            {
+                int before = GardadexApp.Feeds.Count;
+                GardadexFeed first = GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false);
+                Assert.Same(first, GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false));
+                Assert.Equal(before + 1, GardadexApp.Feeds.Count);
+                Assert.Single(GardadexApp.Db.FeedsTable.Select("url = 'http://example.test/once.xml'"));
+            });
         }
 
         [Fact]
@@ -66,7 +64,7 @@ namespace Gardadex.Tests
             Console.SetOut(spoken);
             try
             {
-                GardadexApp.Announce_Speech(feed.GetAllItems());
+                UiHost.Run(() => GardadexApp.Announce_Speech(feed.GetAllItems()));
                 SpinWait.SpinUntil(() => spoken.ToString().Contains("gooey"), 5000);
             }
             finally { Console.SetOut(console); }
@@ -78,7 +76,7 @@ namespace Gardadex.Tests
         {
             GardadexFeed feed = LocalFeed("digest", true, "Digest article");
             Refresh(feed, 1);
-            feed.DailyDigest.State = true;
+            UiHost.Run(() => feed.DailyDigest.State = true);
             TcpListener smtp = new TcpListener(IPAddress.Loopback, 0);
             smtp.Start();
             Settings.Default.SmtpHost = "127.0.0.1";
