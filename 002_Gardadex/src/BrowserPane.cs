@@ -19,6 +19,7 @@ namespace Gardadex
 
         private string url = null;
         private bool passive = false;
+        private bool verified = true;
 
         public GardadexFeed TargetFeed;
         public GardadexItem TargetItem;
@@ -58,6 +59,7 @@ namespace Gardadex
             Text = title;
             TargetItem = null;
             this.passive = passive;
+            this.verified = verified;
             if (!passive) cEXWB1.Navigate(url);
         }
 
@@ -96,6 +98,18 @@ namespace Gardadex
         {
             IsBusy.State = false;
             if (!passive && !string.IsNullOrEmpty(cEXWB1.DocumentTitle)) Text = cEXWB1.DocumentTitle;
+            // An address typed by the user that turns out to be a feed is opened as a feed.
+            if (!verified && !passive && IsFeed(cEXWB1.DocumentSource))
+            {
+                verified = true;
+                GardadexApp.MainWindow.NavigateFeed(UrlString, Text, true);
+            }
+        }
+
+        static bool IsFeed(string source)
+        {
+            try { return Array.IndexOf(new[] { "rss", "feed", "RDF" }, RssLibrary.RssDocument.FromXml(source).DocumentElement.LocalName) >= 0; }
+            catch (Exception) { return false; }
         }
 
         private void cEXWB1_NewWindow3(object sender, NewWindow3EventArgs e)

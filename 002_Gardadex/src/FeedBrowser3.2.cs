@@ -304,6 +304,7 @@ namespace Gardadex
                         tabPanel.Parent = liveSplitContainer1.Panel2;
                         liveSplitContainer1.Panel1Collapsed = false;
                         liveSplitContainer1.Panel2Collapsed = false;
+                        liveSplitContainer3.Panel1Collapsed = false;
                         liveSplitContainer3.Panel2Collapsed = true;
                         // Splitter positions come from settings, so each layout reopens at the
                         // size the user last left it.
@@ -347,6 +348,7 @@ namespace Gardadex
                     case ViewModeOptions.List:
                         liveSplitContainer1.Panel1Collapsed = false;
                         liveSplitContainer1.Panel2Collapsed = true;
+                        liveSplitContainer3.Panel1Collapsed = false;
                         liveSplitContainer3.Panel2Collapsed = true;
                         liveSplitContainer2.SplitterDistance = Properties.Settings.Default.Splitter2Distance;
                         listMode_button.Checked = true;
@@ -883,7 +885,7 @@ namespace Gardadex
                 // Every file under Plugins, at any depth, is tried; any exception ends the scan
                 // and keeps plugins loaded up to then.
                 string[] files =
-                    Directory.GetFiles(GardadexApp.Path + "\\Plugins", "*.*", SearchOption.AllDirectories);
+                    Directory.GetFiles(Path.Combine(GardadexApp.Path, kPluginDirectory), "*.*", SearchOption.AllDirectories);
                 foreach (string file in files)
                     LoadExtension(file);
             }

@@ -38,8 +38,10 @@ namespace Gardadex
 			}
 
 			// ToolTip exposes no public window handle, so its non-public Handle property is read
-			// through reflection. A rename of that member inside Windows Forms would make this
-			// call throw.
+			// through reflection. Where Windows Forms has no such member (Mono), the tooltip keeps
+			// its default width.
+			try
+			{
 			var Handle = 
 				typeof(ToolTip).InvokeMember("Handle",
 				                             BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetProperty, null, donation_popUp, null);
@@ -49,6 +51,8 @@ namespace Gardadex
 			const uint TTM_SETMAXTIPWIDTH = 0x418;
 			const int maximumWidth = 382;
 			GardadexApp.SendMessage(tt, TTM_SETMAXTIPWIDTH, IntPtr.Zero, new IntPtr(maximumWidth));
+			}
+			catch (MissingMethodException) { }
 			donation_popUp.Show(plea, item.Owner, pos);
 		}
 

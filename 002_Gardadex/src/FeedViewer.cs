@@ -210,7 +210,7 @@ namespace Gardadex
                 feed_listView.EditCell(new CellPos(feed_listView.LookupRow(feed.Id).Index, feed_listView.FindColumn("Title")));
             };
 
-            // Runs after the database is initialised. It hooks the feeds table and enables the
+            // Runs after the database is initialised. It lists the saved feeds, hooks the feeds table and enables the
             // menu and buttons that the designer leaves disabled.
             if (GardadexApp.dbInitBlock != null)
             {
@@ -218,6 +218,7 @@ namespace Gardadex
                     CodeBlock.NewControlBlock(new BasicBlock(() =>
                     {
                         GardadexApp.Db.FeedsTable.TableChanged += new DataTable.TableChangedDelegate(FeedsTable_TableChanged);
+                        AddFeeds(GardadexApp.FeedsList.ToArray());
 
                         feed_listView.NoItemsText = "You are not subscribed to any feeds.";
                         myFeeds_menu.Enabled = true;

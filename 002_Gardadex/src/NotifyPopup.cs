@@ -253,8 +253,10 @@ namespace Gardadex
 				}
 			}
 
-			// Shows the window without taking focus from the application the user is in.
+			// Shows the window without taking focus from the application the user is in; where
+			// ShowWindow has no effect (under Mono), it is shown the ordinary way.
 			ShowWindow(this.Handle, SW_SHOWNOACTIVATE);
+			if (!Visible) Visible = true;
 		}
 		
 		private void item_SignalUpdate(object sender, string message)
