@@ -19,6 +19,17 @@ namespace Gardadex.Properties {
             }
         }
         
+        /// <summary>
+        /// Mono writes an empty value for every setting not assigned since the start, so each is
+        /// assigned its own value before saving.
+        /// </summary>
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/version.xml")]

@@ -220,7 +220,19 @@ namespace csExWB
         public void PrintPreview() { }
         public void PageSetup() { }
         public void Spell() { }
-        public void AddToFavorites() { }
+        /// <summary>
+        /// Saves the page's address as an Internet shortcut where the user picks.
+        /// </summary>
+        public void AddToFavorites()
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Internet shortcut (*.url)|*.url", FileName = this.DocumentTitle + ".url" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    File.WriteAllText(dialog.FileName, "[InternetShortcut]\r\nURL=" + this.LocationUrl + "\r\n");
+                }
+            }
+        }
         public void OrganizeFavorites() { }
     }
 }
