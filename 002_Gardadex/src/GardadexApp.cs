@@ -163,8 +163,8 @@ namespace Gardadex
 
         #region Feeds
 
-        /// <summary>A fresh list, so callers may sort it or delete feeds while looping.</summary>
-        public static List<GardadexFeed> FeedsList { get { return Feeds.Values.ToList(); } }
+        /// <summary>A fresh list of the feeds not deleted, so callers may sort it or delete feeds while looping.</summary>
+        public static List<GardadexFeed> FeedsList { get { return Feeds.Values.Where(f => !f.Deleted).ToList(); } }
 
         public static int NumSubscribed { get { return Feeds.Values.Count(f => !f.Deleted && (bool)f.AllowUpdates); } }
 
@@ -173,7 +173,7 @@ namespace Gardadex
 
         public static GardadexFeed GetFeedFromUrl(string url)
         {
-            return Feeds.Values.FirstOrDefault(f => f.Url == url);
+            return FeedsList.FirstOrDefault(f => f.Url == url);
         }
 
         /// <summary>

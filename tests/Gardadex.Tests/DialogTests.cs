@@ -74,6 +74,26 @@ namespace Gardadex.Tests
         }
 
         [Fact]
+        public void CleanUpNowRemovesOldUnsubscribedFeedsAndKeepsSubscribedOnes()
+        {
+            GardadexFeed kept = null, old = null;
+            UiHost.Run(() =>
+            {
+                kept = GardadexApp.IdentifyFeed("http://example.test/kept.xml", "Kept", true, false);
+                old = GardadexApp.IdentifyFeed("http://example.test/old.xml", "Old", false, false);
+            });
+            Settings.Default.Cleanup_HasMaxFeeds = false;
+            Settings.Default.Cleanup_DeleteOldFeeds = true;
+            Settings.Default.Cleanup_DeleteFeedsOlderThan = TimeSpan.Zero;
+            UiHost.Run(() => GardadexApp.CleaningDialog.ShowDialog());
+            Assert.True(old.Deleted);
+            Assert.Contains(kept, GardadexApp.FeedsList);
+            Assert.DoesNotContain(old, GardadexApp.FeedsList);
+            Assert.Null(GardadexApp.GetFeedFromUrl("http://example.test/old.xml"));
+            Settings.Default.Cleanup_DeleteOldFeeds = false;
+        }
+
+        [Fact]
         public void AWatchwordAddedInTheDialogIsSaved()
         {
             UiHost.Run(() =>
