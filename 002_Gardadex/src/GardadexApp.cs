@@ -49,7 +49,7 @@ namespace Gardadex
         public static NotifyPopup NotifyWindow;
         public static Form splash;
         public static ControlWindow control;
-        public static SoundPlayer welcome_sound = new SoundPlayer();
+        public static SoundPlayer welcome_sound = new SoundPlayer(Properties.Resources.welcome_sound);
         public static SynchronizationContext GlobalContext;
         public static bool Exiting;
         public static bool Recovering;
