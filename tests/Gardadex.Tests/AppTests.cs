@@ -18,8 +18,8 @@ namespace Gardadex.Tests
         static GardadexFeed LocalFeed(string name, bool subscribe, params string[] titles)
         {
             string file = Path.Combine(data, name + ".xml");
-            File.WriteAllText(file, "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>" + name + "</title><link>http://example.test/</link><description>d</description>"
-                + string.Concat(titles.Select((t, i) => "<item><title>" + t + "</title><link>http://example.test/" + name + "/" + i + "</link><description>d</description><pubDate>"
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>" + name + "</title><link>http://127.0.0.1:1/</link><description>d</description>"
+                + string.Concat(titles.Select((t, i) => "<item><title>" + t + "</title><link>http://127.0.0.1:1/" + name + "/" + i + "</link><description>d</description><pubDate>"
                 + DateTime.UtcNow.ToString("r") + "</pubDate></item>")) + "</channel></rss>");
             GardadexFeed feed = null;
             UiHost.Run(() => feed = GardadexApp.IdentifyFeed(new Uri(file).AbsoluteUri, name, subscribe, false));
@@ -38,10 +38,10 @@ namespace Gardadex.Tests
             UiHost.Run(() =>
             {
                 int before = GardadexApp.Feeds.Count;
-                GardadexFeed first = GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false);
-                Assert.Same(first, GardadexApp.IdentifyFeed("http://example.test/once.xml", "Once", true, false));
+                GardadexFeed first = GardadexApp.IdentifyFeed("http://127.0.0.1:1/once.xml", "Once", true, false);
+                Assert.Same(first, GardadexApp.IdentifyFeed("http://127.0.0.1:1/once.xml", "Once", true, false));
                 Assert.Equal(before + 1, GardadexApp.Feeds.Count);
-                Assert.Single(GardadexApp.Db.FeedsTable.Select("url = 'http://example.test/once.xml'"));
+                Assert.Single(GardadexApp.Db.FeedsTable.Select("url = 'http://127.0.0.1:1/once.xml'"));
             });
         }
 

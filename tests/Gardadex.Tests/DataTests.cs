@@ -46,16 +46,16 @@ namespace Gardadex.Tests
             UiHost.Run(() => new Watchword(null, "zebrafish", Watchword.PriorityValue.High, true));
             GardadexFeed feed = Feed("mixed.xml");
             File.WriteAllText(Path.Combine(dir, "mixed.xml"), "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Rss&nbsp;feed</title>"
-                + "<item><title>About zebrafish</title><link>http://example.test/1</link></item><item><title>Other</title><link>http://example.test/2</link></item></channel></rss>");
+                + "<item><title>About zebrafish</title><link>http://127.0.0.1:1/1</link></item><item><title>Other</title><link>http://127.0.0.1:1/2</link></item></channel></rss>");
             List<GardadexItem> items = Refresh(feed);
             Assert.Equal(2, items.Count);
-            Assert.Equal(1, items.Find(i => i.Link == "http://example.test/1").NumMatches);
-            Assert.Equal(0, items.Find(i => i.Link == "http://example.test/2").NumMatches);
+            Assert.Equal(1, items.Find(i => i.Link == "http://127.0.0.1:1/1").NumMatches);
+            Assert.Equal(0, items.Find(i => i.Link == "http://127.0.0.1:1/2").NumMatches);
 
             File.WriteAllText(Path.Combine(dir, "mixed.xml"), "<feed xmlns=\"http://www.w3.org/2005/Atom\"><title>Atom feed</title>"
-                + "<entry><title>Other</title><link href=\"http://example.test/2\"/></entry><entry><title>Third</title><link href=\"http://example.test/3\"/></entry></feed>");
+                + "<entry><title>Other</title><link href=\"http://127.0.0.1:1/2\"/></entry><entry><title>Third</title><link href=\"http://127.0.0.1:1/3\"/></entry></feed>");
             items = Refresh(feed);
-            Assert.Equal("http://example.test/3", Assert.Single(items).Link);
+            Assert.Equal("http://127.0.0.1:1/3", Assert.Single(items).Link);
             Assert.Equal(3, feed.GetAllItems().Count);
             Assert.Equal("Atom feed", feed.Title);
         }

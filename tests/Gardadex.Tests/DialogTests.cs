@@ -47,7 +47,7 @@ namespace Gardadex.Tests
         public void CleanUpDeletesOldArticlesButKeepsFlaggedUnreadAndNoted()
         {
             GardadexFeed feed = null;
-            UiHost.Run(() => feed = GardadexApp.IdentifyFeed("http://example.test/cleanup.xml", "Cleanup", true, false));
+            UiHost.Run(() => feed = GardadexApp.IdentifyFeed("http://127.0.0.1:1/cleanup.xml", "Cleanup", true, false));
             DateTime old = DateTime.Now.AddDays(-90);
             using (SqlCeConnection conn = GardadexApp.Db.CreateConnection())
             {
@@ -79,8 +79,8 @@ namespace Gardadex.Tests
             GardadexFeed kept = null, old = null;
             UiHost.Run(() =>
             {
-                kept = GardadexApp.IdentifyFeed("http://example.test/kept.xml", "Kept", true, false);
-                old = GardadexApp.IdentifyFeed("http://example.test/old.xml", "Old", false, false);
+                kept = GardadexApp.IdentifyFeed("http://127.0.0.1:1/kept.xml", "Kept", true, false);
+                old = GardadexApp.IdentifyFeed("http://127.0.0.1:1/old.xml", "Old", false, false);
             });
             Settings.Default.Cleanup_HasMaxFeeds = false;
             Settings.Default.Cleanup_DeleteOldFeeds = true;
@@ -89,7 +89,7 @@ namespace Gardadex.Tests
             Assert.True(old.Deleted);
             Assert.Contains(kept, GardadexApp.FeedsList);
             Assert.DoesNotContain(old, GardadexApp.FeedsList);
-            Assert.Null(GardadexApp.GetFeedFromUrl("http://example.test/old.xml"));
+            Assert.Null(GardadexApp.GetFeedFromUrl("http://127.0.0.1:1/old.xml"));
             Settings.Default.Cleanup_DeleteOldFeeds = false;
         }
 

@@ -67,6 +67,8 @@ namespace Gardadex.Tests
                     Gardadex.Properties.Settings.Default.Reset();
                     Gardadex.Properties.Settings.Default.ShowPopupNotifications = false;
                     Gardadex.Properties.Settings.Default.ShowWelcomeScreen = false;
+                    Gardadex.Properties.Settings.Default.StartupLoadOption = (int)GeneralOptionsPane.LoadOptions.DontLoadAnyTabs;
+                    Gardadex.Properties.Settings.Default.AdMode = false;
                     Run(delegate { GardadexApp.Init(path); });
                     WaitFor(() => GardadexApp.dbInitBlock.IsFinished);
                     DataPath = path;
