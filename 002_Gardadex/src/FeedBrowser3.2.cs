@@ -1054,7 +1054,7 @@ namespace Gardadex
             foreach (MdiTabControl.TabPage tab in TabPanel.TabPages)
             {
                 summary = ((BrowserPane)(tab.Form));
-                if (summary.IsSummaryPage && summary.TargetFeed == feed)
+                if (summary.TargetFeed == feed && summary.IsSummaryPage)
                 {
                     break;
                 }

@@ -93,6 +93,7 @@ namespace Gardadex
             showSearchBar.SignalUpdate += delegate
             {
                 search_toolStrip.Visible = showSearchBar.State;
+                toolStripContainer1.PerformLayout();
                 if (showSearchBar.State) search_textBox.Focus();
                 FilterItems();
             };
@@ -114,7 +115,7 @@ namespace Gardadex
         public void FilterItems()
         {
             if (filterLevel > 0) return;
-            GardadexItem selected = selectedItems.Count > 0 ? selectedItems[0] : null;
+            GardadexItem selected = selectedItems.Count > 0 && selectedItems[0].ParentFeed == targetFeed ? selectedItems[0] : null;
             item_listView.BeginUpdate();
             item_listView.Items.Clear();
             if (targetFeed != null) item_listView.Items.AddRange(targetFeed.GetAllItems().FindAll(Matches));

@@ -107,6 +107,24 @@ namespace Gardadex.Tests
         }
 
         [Fact]
+        public void DeletingTheSelectedFeedWithAnArticleSelectedRemovesItAndStepsBack()
+        {
+            UiHost.Run(() =>
+            {
+                GardadexFeed a = GardadexApp.IdentifyFeed(FeedFile("KeepA"), "Keep A", true, false);
+                GardadexFeed b = GardadexApp.IdentifyFeed(FeedFile("DropB"), "Drop B", true, false);
+                b.Refresh();
+                w.FeedView.SelectedFeed = a;
+                w.FeedView.SelectedFeed = b;
+                w.ItemView.SelectItem(b.GetAllItems()[0]);
+                int id = b.Id;
+                b.cmd_Delete.Execute();
+                Assert.False(GardadexApp.Feeds.ContainsKey(id));
+                Assert.Same(a, w.FeedView.SelectedFeed);
+            });
+        }
+
+        [Fact]
         public void OpmlImportAddsItsFeedsOnceAndExportWritesTheSubscribedOnes()
         {
             string opml = Path.Combine(UiHost.DataPath, "import.opml"), export = Path.Combine(UiHost.DataPath, "export.opml");
