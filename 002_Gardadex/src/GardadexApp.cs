@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Media;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
@@ -22,8 +21,6 @@ using Gardadex.Dialogs;
 using Gardadex.Forms;
 using Gardadex.Properties;
 using Gardadex.Registration;
-
-[assembly: InternalsVisibleTo("Gardadex.Tests")]
 
 namespace Gardadex
 {
@@ -166,7 +163,7 @@ namespace Gardadex
         /// <summary>A fresh list of the feeds not deleted, so callers may sort it or delete feeds while looping.</summary>
         public static List<GardadexFeed> FeedsList { get { return Feeds.Values.Where(f => !f.Deleted).ToList(); } }
 
-        public static int NumSubscribed { get { return Feeds.Values.Count(f => !f.Deleted && (bool)f.AllowUpdates); } }
+        public static int NumSubscribed { get { return FeedsList.Count(f => (bool)f.AllowUpdates); } }
 
         public static void BeginLoadFeeds() { Db.FeedsTable.BeginUpdate(); }
         public static void EndLoadFeeds() { Db.FeedsTable.EndUpdate(); }
@@ -224,7 +221,7 @@ namespace Gardadex
         public static void RefreshAllFeeds(bool all)
         {
             foreach (GardadexFeed feed in FeedsList)
-                if (!feed.Deleted && (all || (bool)feed.AllowUpdates))
+                if (all || (bool)feed.AllowUpdates)
                     feed.cmd_Update.Execute();
         }
 
@@ -296,8 +293,10 @@ namespace Gardadex
         [DllImport("user32.dll")]
         public static extern IntPtr GetForegroundWindow();
 
-        [DllImport("user32.dll")]
-        public static extern bool SetForegroundWindow(IntPtr hWnd);
+        public static bool SetForegroundWindow(IntPtr hWnd)
+        {
+            return FeedBrowser3.SetForegroundWindow(hWnd);
+        }
 
         [DllImport("user32.dll")]
         public static extern IntPtr SendMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam);
