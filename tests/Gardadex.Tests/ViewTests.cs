@@ -63,9 +63,11 @@ namespace Gardadex.Tests
             {
                 ListViewer list = (ListViewer)typeof(NotifyPopup).GetField("listView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GardadexApp.NotifyWindow);
                 popupItems = list.Items;
+                GardadexApp.NotifyWindow.ClearItems();
                 feed.RefreshAuto(true);
             });
             Assert.True(UiHost.WaitFor(() => popupItems.Count > 0));
+            Settings.Default.ShowPopupNotifications = false;
             Assert.Equal("Fresh news", ((GardadexItem)popupItems[0]).Title);
         }
 

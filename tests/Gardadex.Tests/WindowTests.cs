@@ -14,6 +14,12 @@ namespace Gardadex.Tests
     {
         static readonly FeedBrowser3 w = UiHost.StartWindow();
 
+        public WindowTests()
+        {
+            // Under Mono a modal dialog closed by an earlier test can leave the window disabled.
+            UiHost.Run(() => w.Enabled = true);
+        }
+
         static ToolStripItem Item(string name)
         {
             return new[] { "menuBar", "addressBar" }.SelectMany(s => All(((ToolStrip)w.Controls.Find(s, true)[0]).Items)).First(i => i.Name == name);
