@@ -73,6 +73,7 @@ namespace Lapdog.CodeBlocks
                     Monitor.Pulse(queue);
                     System.GC.SuppressFinalize(this);
                 }
+                if (Disposed != null) Disposed(this, System.EventArgs.Empty);
             }
         }
         #endregion

@@ -220,12 +220,13 @@ namespace Gardadex
             search_menuStrip.Items.Add(new ToolStripMenuItem("Custom...", null,
                 new EventHandler(customSearchToolStripMenuItem_Click)));
 
-            // The default module is looked up by name. If that lookup throws, the first item is
-            // clicked instead. When modules exist, that first item is a module, never the
+            // The default module is looked up by name. If no module has that name, the first item
+            // is clicked instead. When modules exist, that first item is a module, never the
             // separator.
             try
             {
-                search_menuStrip.Items[Settings.Default.DefaultSearchModule].PerformClick();
+                item = (ToolStripMenuItem)search_menuStrip.Items[Settings.Default.DefaultSearchModule];
+                (item.Tag is SearchModule ? item : search_menuStrip.Items[0]).PerformClick();
             }
             catch
             {

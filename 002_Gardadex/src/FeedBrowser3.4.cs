@@ -117,6 +117,7 @@ namespace Gardadex
 		private void PluginDirectoryUpdated(object sender, FileSystemEventArgs e)
 		{
 			this.LoadExtension(e.FullPath);
+			this.BuildSearchMenu();
 		}
 
 		private void aboutTheAuthorToolStripMenuItem_Click(object sender, EventArgs e)
@@ -375,13 +376,9 @@ namespace Gardadex
 				{
 					DateTime NotifyTime = Properties.Settings.Default.EmailDailyTime;
 					nextDigestTime = Properties.Settings.Default.LastDailyDigest;
-					// These two checks run in sequence. After the first shift, the time of day
-					// equals NotifyTime, so the second check also fires and adds a full day. A
-					// last digest at 09:00 with notify 18:00 becomes 18:00, then 18:00 the
-					// following day.
 					if (nextDigestTime.Value.TimeOfDay < NotifyTime.TimeOfDay)
 						nextDigestTime += NotifyTime.TimeOfDay - nextDigestTime.Value.TimeOfDay; // add interval
-					if (nextDigestTime.Value.TimeOfDay >= NotifyTime.TimeOfDay)
+					else if (nextDigestTime.Value.TimeOfDay >= NotifyTime.TimeOfDay)
 						nextDigestTime += TimeSpan.FromDays(1) - (nextDigestTime.Value.TimeOfDay - NotifyTime.TimeOfDay); // add full day
 				}
 

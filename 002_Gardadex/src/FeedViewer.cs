@@ -1376,6 +1376,7 @@ namespace Gardadex
             // 
             this.feedList_statusLabel.Margin = new Padding(0, 3, 10, 2);
             this.feedList_statusLabel.Name = "feedList_statusLabel";
+            this.feedList_statusLabel.Overflow = ToolStripItemOverflow.Never;
             this.feedList_statusLabel.Size = new Size(37, 17);
             this.feedList_statusLabel.Text = "Feeds";
             // 

@@ -212,6 +212,7 @@ namespace Gardadex
 			{
 				if (deleted == value) return;
 				deleted = value;
+				if (deleted) GardadexApp.Feeds.Remove(Id);
 				Signal("Deleted");
 			}
 		}
@@ -244,6 +245,9 @@ namespace Gardadex
 		public void UnloadTable()
 		{
 			TableLoaded = false;
+			// Articles still held elsewhere (a list's selection, the popup) keep a copy of their row.
+			System.Data.DataTable copies = itemsTable.Clone();
+			foreach (GardadexItem item in items.Values) item.row = copies.Rows.Add(item.row.ItemArray);
 			itemsTable.Clear();
 			items.Clear();
 		}
@@ -367,12 +371,10 @@ namespace Gardadex
 
 		void Delete()
 		{
-			int id = Id;
 			Deleted = true;
 			UnloadTable();
 			row.Delete();
 			GardadexApp.Db.UpdateDb();
-			GardadexApp.Feeds.Remove(id);
 		}
 
 		#endregion
@@ -471,12 +473,14 @@ namespace Gardadex
 
 			List<string[]> watchwords = Watchwords();
 			XmlNode itemsParent = root.LocalName == "rss" ? channel : root;
-			foreach (XmlNode node in itemsParent.ChildNodes)
+			// Articles are stored oldest first, so received rises with the published date within a fetch too.
+			Func<XmlNode, DateTime> publishedOf = n => ParseDate(Value(n, "pubDate", "date", "published", "updated", "issued", "modified"));
+			foreach (XmlNode node in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Cast<XmlNode>(itemsParent.ChildNodes), publishedOf))
 			{
 				if (node.LocalName != "item" && node.LocalName != "entry") continue;
 				string link = LinkOf(node);
 				if (link == "") link = Value(node, "guid", "id");
-				DateTime published = ParseDate(Value(node, "pubDate", "date", "published", "updated", "issued", "modified"));
+				DateTime published = publishedOf(node);
 				if (!info.ContainsKey("last_publish") || published > (DateTime)info["last_publish"]) info["last_publish"] = published;
 				if (Convert.ToInt32(Scalar("select count(id) from items where feed_id = @feed_id and link = @link", "@feed_id", Id, "@link", link)) > 0)
 					continue;

@@ -10,7 +10,7 @@ namespace Gardadex
 	/// </summary>
 	public class GardadexItem : ILiveObject
 	{
-		DataRow row;
+		internal DataRow row;
 		internal GardadexFeed parent;
 
 		public readonly Command cmd_Flag;

@@ -73,6 +73,7 @@ namespace Gardadex
             this.toolStripContainer1.Size = new Size(600, 375);
             this.toolStripContainer1.TabIndex = 0;
             this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.search_toolStrip);
+            this.toolStripContainer1.TopToolStripPanelVisible = false;
             // 
             // item_listView
             // 

@@ -93,6 +93,7 @@ namespace Gardadex
             showSearchBar.SignalUpdate += delegate
             {
                 search_toolStrip.Visible = showSearchBar.State;
+                toolStripContainer1.TopToolStripPanelVisible = showSearchBar.State;
                 toolStripContainer1.PerformLayout();
                 if (showSearchBar.State) search_textBox.Focus();
                 FilterItems();

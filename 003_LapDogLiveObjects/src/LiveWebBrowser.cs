@@ -83,7 +83,7 @@ namespace LapDog.LiveObjects
         {
             // After a navigation, LiveWebBrowser_Navigated writes the same address into
             // CurrentUrl. This comparison keeps that write from starting a second navigation.
-            if(this.Url.AbsoluteUri != (string)CurrentUrl)
+            if(this.Url == null || this.Url.AbsoluteUri != (string)CurrentUrl)
             {
                 base.Navigate((string)CurrentUrl);
             }

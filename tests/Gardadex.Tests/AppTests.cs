@@ -72,8 +72,10 @@ namespace Gardadex.Tests
         }
 
         [Fact]
-        public void SendDailyDigestMailsThePeriodsArticles()
+        public void TheDailyDigestIsMailedAtTheDailyTimeTheSameDayWithTheArticlesSinceTheLast()
         {
+            FeedBrowser3 window = UiHost.StartWindow();
+            Settings.Default.LastDailyDigest = DateTime.Now.AddMinutes(-10);
             GardadexFeed feed = LocalFeed("digest", true, "Digest article");
             Refresh(feed, 1);
             UiHost.Run(() => feed.DailyDigest.State = true);
@@ -82,9 +84,19 @@ namespace Gardadex.Tests
             Settings.Default.SmtpHost = "127.0.0.1";
             Settings.Default.SmtpPort = ((IPEndPoint)smtp.LocalEndpoint).Port;
             Task<string> mail = Task.Run(() => ReceiveMail(smtp));
-            GardadexApp.SendDailyDigest(DateTime.Now.AddDays(-1), DateTime.Now.AddMinutes(1));
-            Assert.Contains("Digest article", mail.Result);
-            smtp.Stop();
+            Settings.Default.EmailDailyTime = DateTime.Now.AddSeconds(2);
+            Settings.Default.SendDailyDigest = true;
+            System.Reflection.MethodInfo tick = typeof(FeedBrowser3).GetMethod("schedule_timer_Tick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            try
+            {
+                Assert.True(UiHost.WaitFor(() => { UiHost.Run(() => tick.Invoke(window, new object[] { null, EventArgs.Empty })); return mail.Wait(500); }));
+                Assert.Contains("Digest article", mail.Result);
+            }
+            finally
+            {
+                Settings.Default.SendDailyDigest = false;
+                smtp.Stop();
+            }
         }
 
         static string ReceiveMail(TcpListener listener)

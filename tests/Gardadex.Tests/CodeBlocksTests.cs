@@ -42,11 +42,15 @@ namespace Gardadex.Tests
         }
 
         [Fact]
-        public void BlocksEnqueuedAfterDisposeNeverRun()
+        public void DisposeRaisesDisposedOnceAndBlocksEnqueuedAfterNeverRun()
         {
             UiHost.Run(delegate { });
             BlockThread queue = new BlockThread();
+            int disposed = 0;
+            queue.Disposed += delegate { disposed++; };
             queue.Dispose();
+            queue.Dispose();
+            Assert.Equal(1, disposed);
             CodeBlock block = queue.New(delegate() { }).Invoke();
             Thread.Sleep(200);
             Assert.False(block.IsFinished);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Xunit;
 
@@ -58,6 +59,15 @@ namespace Gardadex.Tests
             Assert.Equal("http://127.0.0.1:1/3", Assert.Single(items).Link);
             Assert.Equal(3, feed.GetAllItems().Count);
             Assert.Equal("Atom feed", feed.Title);
+        }
+
+        [Fact]
+        public void AFetchStoresItsArticlesOldestFirstSoTheNewestAreListedFirst()
+        {
+            GardadexFeed feed = Feed("dated.xml");
+            File.WriteAllText(Path.Combine(dir, "dated.xml"), "<rss version=\"2.0\"><channel><title>Dated</title>" + string.Concat(Enumerable.Range(1, 3).Select(i =>
+                "<item><title>Item " + i + "</title><link>http://127.0.0.1:1/dated/" + i + "</link><pubDate>" + DateTime.UtcNow.AddHours(-i).ToString("r") + "</pubDate></item>")) + "</channel></rss>");
+            Assert.Equal(new[] { "Item 1", "Item 2", "Item 3" }, Refresh(feed).Select(i => i.Title));
         }
 
         [Fact]

@@ -109,5 +109,16 @@ namespace Gardadex.Tests
                 Assert.False(browser.cmd_Stop.CanExecute);
             });
         }
+
+        [Fact]
+        public void SettingCurrentUrlBeforeTheFirstNavigationNavigates()
+        {
+            UiHost.Run(() =>
+            {
+                LiveWebBrowser browser = new LiveWebBrowser();
+                browser.CurrentUrl.State = "about:blank";
+                Assert.True(browser.cmd_Reload.CanExecute);
+            });
+        }
     }
 }

@@ -113,6 +113,23 @@ namespace Gardadex.Tests
         }
 
         [Fact]
+        public void SwitchingBackToAFeedWithAnArticleSelectedKeepsTheArticleReadable()
+        {
+            UiHost.Run(() =>
+            {
+                GardadexFeed a = GardadexApp.IdentifyFeed(FeedFile("SwitchA"), "Switch A", true, false);
+                GardadexFeed b = GardadexApp.IdentifyFeed(FeedFile("SwitchB"), "Switch B", true, false);
+                a.Refresh();
+                w.FeedView.SelectedFeed = a;
+                GardadexItem held = a.GetAllItems()[0];
+                w.ItemView.SelectItem(held);
+                w.FeedView.SelectedFeed = b;
+                w.FeedView.SelectedFeed = a;
+                Assert.Equal("SwitchA news", held.Title);
+            });
+        }
+
+        [Fact]
         public void DeletingTheSelectedFeedWithAnArticleSelectedRemovesItAndStepsBack()
         {
             UiHost.Run(() =>
@@ -127,6 +144,22 @@ namespace Gardadex.Tests
                 b.cmd_Delete.Execute();
                 Assert.False(GardadexApp.Feeds.ContainsKey(id));
                 Assert.Same(a, w.FeedView.SelectedFeed);
+                ToolStripItem label = w.FeedView.feed_statusStrip.Items.Cast<ToolStripItem>().First(i => i.Name == "feedList_statusLabel");
+                Assert.StartsWith(GardadexApp.Feeds.Count + " feed", label.Text);
+                Assert.False(label.IsOnOverflow);
+            });
+        }
+
+        [Fact]
+        public void EveryRefreshScheduleEntrySetsTheSchedule()
+        {
+            UiHost.Run(() =>
+            {
+                ToolStripMenuItem menu = (ToolStripMenuItem)Item("refreshScheduleToolStripMenuItem");
+                Call("refreshScheduleToolStripMenuItem_DropDownOpening", menu, EventArgs.Empty);
+                foreach (ToolStripItem entry in menu.DropDownItems.Cast<ToolStripItem>().Where(i => !(i is ToolStripSeparator)).ToArray())
+                    entry.PerformClick();
+                Assert.Equal(1440 * 60000, Settings.Default.UpdateSchedule);
             });
         }
 
@@ -179,7 +212,7 @@ namespace Gardadex.Tests
         }
 
         [Fact]
-        public void AnOpenSearchModuleFromPluginsSearchesWithItsTemplate()
+        public void AnOpenSearchModuleAddedToPluginsIsListedAndSearchesWithItsTemplate()
         {
             string plugins = Path.Combine(GardadexApp.Path, "Plugins"), file = Path.Combine(plugins, "window-test-search.xml");
             bool made = !Directory.Exists(plugins);
@@ -190,9 +223,9 @@ namespace Gardadex.Tests
             {
                 UiHost.Run(() =>
                 {
-                    Call("LoadExtensions");
-                    w.BuildSearchMenu();
-                    Child((ToolStripDropDownButton)Item("searchModules_menu"), "Local Search").PerformClick();
+                    Settings.Default.DefaultSearchModule = "";
+                    Call("PluginDirectoryUpdated", null, new FileSystemEventArgs(WatcherChangeTypes.Created, plugins, Path.GetFileName(file)));
+                    Assert.NotNull(Child((ToolStripDropDownButton)Item("searchModules_menu"), "Local Search"));
                     Item("search_textBox").Text = "red apples";
                     Item("search_button").PerformClick();
                     Assert.Equal("http://127.0.0.1:1/search?q=red%20apples&f=rss", w.FeedView.SelectedFeed.Url);
