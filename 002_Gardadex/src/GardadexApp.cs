@@ -160,8 +160,8 @@ namespace Gardadex
 
         #region Feeds
 
-        /// <summary>A fresh list of the feeds not deleted, so callers may sort it or delete feeds while looping.</summary>
-        public static List<GardadexFeed> FeedsList { get { return Feeds.Values.Where(f => !f.Deleted).ToList(); } }
+        /// <summary>A fresh list, so callers may sort it or delete feeds while looping.</summary>
+        public static List<GardadexFeed> FeedsList { get { return Feeds.Values.ToList(); } }
 
         public static int NumSubscribed { get { return FeedsList.Count(f => (bool)f.AllowUpdates); } }
 
@@ -170,7 +170,7 @@ namespace Gardadex
 
         public static GardadexFeed GetFeedFromUrl(string url)
         {
-            return FeedsList.FirstOrDefault(f => f.Url == url);
+            return Feeds.Values.FirstOrDefault(f => f.Url == url);
         }
 
         /// <summary>

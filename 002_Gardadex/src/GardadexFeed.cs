@@ -5,6 +5,7 @@ using System.Data.SqlServerCe;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -475,7 +476,7 @@ namespace Gardadex
 			XmlNode itemsParent = root.LocalName == "rss" ? channel : root;
 			// Articles are stored oldest first, so received rises with the published date within a fetch too.
 			Func<XmlNode, DateTime> publishedOf = n => ParseDate(Value(n, "pubDate", "date", "published", "updated", "issued", "modified"));
-			foreach (XmlNode node in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Cast<XmlNode>(itemsParent.ChildNodes), publishedOf))
+			foreach (XmlNode node in itemsParent.ChildNodes.Cast<XmlNode>().OrderBy(publishedOf))
 			{
 				if (node.LocalName != "item" && node.LocalName != "entry") continue;
 				string link = LinkOf(node);

@@ -94,7 +94,6 @@ namespace Gardadex
             {
                 search_toolStrip.Visible = showSearchBar.State;
                 toolStripContainer1.TopToolStripPanelVisible = showSearchBar.State;
-                toolStripContainer1.PerformLayout();
                 if (showSearchBar.State) search_textBox.Focus();
                 FilterItems();
             };
