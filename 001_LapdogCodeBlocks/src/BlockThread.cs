@@ -48,6 +48,7 @@ namespace Lapdog.CodeBlocks
         private void Init()
         {
             thread = new Thread(ThreadProc);
+            thread.IsBackground = true;
             queue = new Queue<CodeBlock>(10);
 
             // The lock is held across Start and Wait, so the worker's first Pulse can't be missed;
@@ -116,6 +117,7 @@ namespace Lapdog.CodeBlocks
                 // The queue object is kept, so blocks queued before the reset stay pending for the
                 // new worker.
                 thread = new Thread(ThreadProc);
+                thread.IsBackground = true;
                 thread.Start();
                 Monitor.Wait(queue);
             }
@@ -148,7 +150,19 @@ namespace Lapdog.CodeBlocks
                     }
                 }
 
-                object blockReturn = block.InvokeInternal();
+                object blockReturn;
+                try
+                {
+                    blockReturn = block.InvokeInternal();
+                }
+                catch (Exception x)
+                {
+                    // A failed block hands on nothing; its error goes to the UI thread and the
+                    // worker goes on with the queue.
+                    if (!(x is ThreadAbortException))
+                        controlHost.BeginInvoke((MethodInvoker)delegate { Application.OnThreadException(x); });
+                    continue;
+                }
                 // Each chained block receives this block's return value, in list order.
                 lock (block.nextBlocks)
                 {

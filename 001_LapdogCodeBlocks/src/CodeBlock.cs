@@ -244,9 +244,12 @@ namespace Lapdog.CodeBlocks
             lock(stateLock) 
             {
                 // Only a block running on a bound queue can be reset; pool and UI blocks keep
-                // running.
+                // running. The reset block goes back to Pending and its chained blocks are not run.
                 if ( state == BlockState.Executing && thread != null )
+                {
                     thread.Reset();
+                    state = BlockState.Pending;
+                }
             }
         }
 
@@ -263,20 +266,36 @@ namespace Lapdog.CodeBlocks
             {
                 state = BlockState.Executing;
             }
-            switch (config)
+            try
             {
-                case BlockConfiguration.Basic:
-                    ((BasicBlock) block)();
-                    break;
-                case BlockConfiguration.Accessor:
-                    result = ((AccessorBlock) block)();
-                    break;
-                case BlockConfiguration.Procedure:
-                    ((ProcedureBlock) block)(input);
-                    break;
-                case BlockConfiguration.Function:
-                    result = ((FunctionBlock) block)(input);
-                    break;
+                switch (config)
+                {
+                    case BlockConfiguration.Basic:
+                        ((BasicBlock) block)();
+                        break;
+                    case BlockConfiguration.Accessor:
+                        result = ((AccessorBlock) block)();
+                        break;
+                    case BlockConfiguration.Procedure:
+                        ((ProcedureBlock) block)(input);
+                        break;
+                    case BlockConfiguration.Function:
+                        result = ((FunctionBlock) block)(input);
+                        break;
+                }
+            }
+            catch (ThreadAbortException)
+            {
+                throw;
+            }
+            catch
+            {
+                // A block whose delegate throws goes back to Pending, never Finished.
+                lock (stateLock)
+                {
+                    state = BlockState.Pending;
+                }
+                throw;
             }
             // Stored before Finished is published, so AddNext reading Finished sees this result.
             this.result = result;
@@ -289,7 +308,18 @@ namespace Lapdog.CodeBlocks
 
         private void ControlInvoker(object stateInfo)
         {
-            object result = InvokeInternal();
+            object result;
+            try
+            {
+                result = InvokeInternal();
+            }
+            catch (Exception x)
+            {
+                // The error is raised on the UI thread, where the program's handler shows it, and
+                // no chained block runs.
+                BlockThread.controlHost.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate { System.Windows.Forms.Application.OnThreadException(x); });
+                return;
+            }
             // Holding the lock during the loop makes AddNext wait until all chained blocks have
             // been started.
             lock (nextBlocks)
@@ -307,7 +337,7 @@ namespace Lapdog.CodeBlocks
         {
             try 
             {
-                // Any exception from the UI call surfaces here and is discarded.
+                // ControlInvoker reports its own errors, so nothing is left to surface here.
                 BlockThread.controlHost.EndInvoke(async);
             }
             catch { }

@@ -189,7 +189,8 @@ namespace Gardadex
                 {
                     // The site icon is scaled to 16 by 16 so it fits the menu bar like the default
                     // feed icon.
-                    feedToolStripMenuItem.Image = new System.Drawing.Icon(e.NewSelection.SiteIcon, 16, 16).ToBitmap();
+                    using (System.Drawing.Icon icon = new System.Drawing.Icon(e.NewSelection.SiteIcon, 16, 16))
+                        feedToolStripMenuItem.Image = icon.ToBitmap();
                 }
                 else
                 {

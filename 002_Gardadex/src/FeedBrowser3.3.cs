@@ -42,14 +42,15 @@ namespace Gardadex
                 if (file.Exists)
                     file.Delete();
 
-                StreamWriter text = file.CreateText();
+                using (StreamWriter text = file.CreateText())
+                {
+                    text.Write(GardadexApp.HtmlWrapBodyForSummary(
+                        GardadexApp.GenerateHtml(feed, false),
+                        GardadexApp.HtmlEncode(feed.Title	+ " [Corkboard]")));
 
-                text.Write(GardadexApp.HtmlWrapBodyForSummary(
-                    GardadexApp.GenerateHtml(feed, false),
-                    GardadexApp.HtmlEncode(feed.Title	+ " [Corkboard]")));
-
-                text.Flush();
-                text.Close();
+                    text.Flush();
+                    text.Close();
+                }
             }
             catch (Exception e)
             {
@@ -938,7 +939,7 @@ namespace Gardadex
 
         public void SearchGoogle(string text)
         {
-            Navigate(String.Format("http://www.google.com/search?q={0}", Uri.EscapeUriString(text)), String.Format("{0} - Google Search", text), true, false, true);
+            Navigate(String.Format("http://www.google.com/search?q={0}", Uri.EscapeDataString(text)), String.Format("{0} - Google Search", text), true, false, true);
         }
 
         private void updateAllFeeds_button_Click(object sender, EventArgs e)
@@ -1061,7 +1062,7 @@ namespace Gardadex
         }
 
         /// <summary>
-        /// Runs on the BackgroundWorker's thread and assigns the tray icon from there. It cycles
+        /// Runs on the BackgroundWorker's thread and has the UI thread assign the tray icon. It cycles
         /// through ten frames, 0 to 9, about every 80 ms. That is roughly 1.25 turns a second,
         /// until CancelAsync sets CancellationPending. The Exiting check stops it from touching the
         /// icon once shutdown has begun.
@@ -1071,7 +1072,12 @@ namespace Gardadex
             while (!tray_worker.CancellationPending)
             {
                 if (!GardadexApp.Exiting)
-                    tray_icon.Icon = spinFrames[spinFrame++];
+                {
+                    // The frame is set on the UI thread, and not once that thread has cancelled
+                    // the spin and set the still icon.
+                    Icon frame = spinFrames[spinFrame++];
+                    BeginInvoke((MethodInvoker)delegate { if (!tray_worker.CancellationPending) tray_icon.Icon = frame; });
+                }
 
                 // The reset comes after the increment, so spinFrame never reaches 10 when it is
                 // used as an index. spinFrames must hold at least ten icons.
@@ -1149,13 +1155,14 @@ namespace Gardadex
                     // Writes or removes the per-user Run entry, which holds the quoted executable
                     // path. DeleteValue is passed false so that a missing value is not an error.
                     // Any failure is reported in a balloon rather than stopping the exit.
-                    Microsoft.Win32.RegistryKey key =
-                        Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    using (Microsoft.Win32.RegistryKey key =
+                        Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+                    {
+                        if ((bool)GardadexApp.RunAtStartup)
+                            key.SetValue("FeedBeast™", "\"" + Application.ExecutablePath + "\"");
 
-                    if ((bool)GardadexApp.RunAtStartup)
-                        key.SetValue("FeedBeast™", "\"" + Application.ExecutablePath + "\"");
-
-                    else key.DeleteValue("FeedBeast™", false);
+                        else key.DeleteValue("FeedBeast™", false);
+                    }
 
                 }
 

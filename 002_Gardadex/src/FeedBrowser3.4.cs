@@ -220,7 +220,7 @@ namespace Gardadex
 					urlStream.Close();
 					// Read and decode failures are swallowed. In that case drag_url keeps its
 					// previous value, but the Copy effect is still shown.
-					drag_url = Encoding.ASCII.GetString(urlBytes);
+					drag_url = Encoding.ASCII.GetString(urlBytes).Split('\0')[0];
 				}
 				catch (Exception)
 				{
@@ -943,7 +943,11 @@ namespace Gardadex
 					backHistory.Remove(f);
 					continue;
 				}
-				Image mi_icon = (f.SiteIcon != null) ? new Icon(f.SiteIcon, 16, 16).ToBitmap() : Properties.Resources.feed_icon;
+				Image mi_icon;
+				if (f.SiteIcon != null)
+					using (Icon icon = new Icon(f.SiteIcon, 16, 16)) mi_icon = icon.ToBitmap();
+				else
+					mi_icon = Properties.Resources.feed_icon;
 				ToolStripMenuItem item = new ToolStripMenuItem(f.Title, mi_icon, new EventHandler(BackHistoryItem_Click) );
 				item.Tag = f;
 				// Gray text marks feeds that are not open in any tab.

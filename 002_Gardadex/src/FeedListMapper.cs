@@ -242,7 +242,8 @@ namespace Gardadex
                             {
                                 // Any failure to build a 16x16 bitmap from SiteIcon is caught, and
                                 // the generic feed icon is shown instead.
-                                return new Icon(feed.SiteIcon, 16, 16).ToBitmap();
+                                using (Icon icon = new Icon(feed.SiteIcon, 16, 16))
+                                    return icon.ToBitmap();
                             }
                             catch
                             {

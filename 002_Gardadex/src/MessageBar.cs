@@ -98,7 +98,7 @@ namespace Gardadex
             icon.Image = Image;
             message_label.Text = Text;
             message_label.LinkClicked += new LinkLabelLinkClickedEventHandler(message_label_LinkClicked);
-            Links.Clear();
+            message_label.Links.Clear();
             foreach (MessageLink ml in Links)
             {
                 message_label.Links.Add(ml);

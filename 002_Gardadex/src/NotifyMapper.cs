@@ -138,8 +138,9 @@ namespace Gardadex
                     // The feed's site icon is taken at 16x16 and turned into a bitmap. The generic
                     // feed icon is used when there is none.
                     if (item.ParentFeed.SiteIcon != null)
-                        return new Icon(item.ParentFeed.SiteIcon,
-                            16, 16).ToBitmap();
+                        using (Icon icon = new Icon(item.ParentFeed.SiteIcon,
+                            16, 16))
+                            return icon.ToBitmap();
                     else
                         return Properties.Resources.feed_icon;
             }

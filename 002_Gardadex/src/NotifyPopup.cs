@@ -141,7 +141,7 @@ namespace Gardadex
 		{
 			Point p = this.PointToScreen(e.Location);
 			
-			if (this.listView1.Bounds.Contains(this.listView1.PointToClient(p)))
+			if (this.listView1.ClientRectangle.Contains(this.listView1.PointToClient(p)))
 			{
 				this.listView1.MouseScroll(e);
 			}
@@ -602,6 +602,10 @@ namespace Gardadex
 				!closeRect.Contains(e.Location))
 			{
 				CloseBoxState = CloseBoxStates.pressed_off;
+			}
+			else if (CloseBoxState == CloseBoxStates.hover)
+			{
+				CloseBoxState = CloseBoxStates.normal;
 			}
 			if (this.pinRect.Contains(e.Location))
 			{

@@ -62,12 +62,12 @@ namespace Gardadex
                         feed.Title = outline.Attributes["text"].InnerText;
                     }
                 }
-
-                //reactivate indexing
-                GardadexApp.EndLoadFeeds();
             }
             finally
             {
+                //reactivate indexing
+                GardadexApp.EndLoadFeeds();
+
                 //restore the arrow cursor
                 GardadexApp.MainWindow.Cursor = null;
             }
@@ -107,7 +107,7 @@ namespace Gardadex
             feedsNode.SetAttribute("text", "FeedBeast™ Feeds");
 
             //add all the feeds to the opml document
-            foreach (GardadexFeed feed in GardadexApp.FeedsList)
+            foreach (GardadexFeed feed in feedsList)
             {
                 // Only feeds with updates allowed are written, so unsubscribed feeds are left out
                 // of the file.

@@ -34,8 +34,7 @@ namespace Gardadex
     }
 
     /// <summary>
-    /// Each pass filters the previous result, not the full tag list. The full list is used only
-    /// while this is null.
+    /// Each pass filters the full tag list again, so shortening or clearing the text widens it.
     /// </summary>
     List<String> matched_tags;
 
@@ -106,10 +105,7 @@ namespace Gardadex
       unselected_tags_list.BeginUpdate();
       unselected_tags_list.Items.Clear();
 
-      if (matched_tags == null)
-        matched_tags = tags;
-
-      matched_tags = matched_tags.FindAll(MatchTag);
+      matched_tags = tags.FindAll(MatchTag);
 
       foreach (String st in matched_tags)
         if(!selected_tags.Contains(st))

@@ -12,7 +12,7 @@ namespace Gardadex
   /// </summary>
   public class TimeSpanPicker : UserControl
   {
-    static List<char> acceptableCharacters = new List<char>("0123456789.".ToCharArray());
+    static List<char> acceptableCharacters = new List<char>("0123456789.\b".ToCharArray());
     bool milliseconds;
     public bool Milliseconds
     {
@@ -82,6 +82,11 @@ namespace Gardadex
       InitializeComponent();
     }
 
+    /// <summary>
+    /// The last value set; OnLoad shows it again once the unit list exists.
+    /// </summary>
+    TimeSpan? assigned;
+
     public TimeSpan? TimeSpan
     {
       get
@@ -128,6 +133,7 @@ namespace Gardadex
 			{
 				if (!value.HasValue)
 					return;
+				assigned = value;
 
 				if (decades)
 				{
@@ -217,7 +223,7 @@ namespace Gardadex
 
     /// <summary>
     /// The unit list is built once, here, from the flags, so the flags must be set before the
-    /// control loads.
+    /// control loads; a value set before then is shown again in its unit.
     /// </summary>
     protected override void OnLoad(EventArgs e)
     {
@@ -251,10 +257,11 @@ namespace Gardadex
         units_combo.Items.Add("Decades");
 
       units_combo.SelectedItem = "Days";
+      TimeSpan = assigned;
     }
 
     /// <summary>
-    /// Only digits and '.' reach the text box; every other character is swallowed.
+    /// Only digits, '.' and Backspace reach the text box; every other character is swallowed.
     /// </summary>
     private void value_textBox_KeyPress(object sender, KeyPressEventArgs e)
     {

@@ -60,7 +60,8 @@ namespace Gardadex
 				}
 			}
 			// divide remaining space by the number of spring text boxes
-			width /= numSpringTextBoxes;
+			if (numSpringTextBoxes > 0)
+				width /= numSpringTextBoxes;
 			// use the remaining space as new width, but preserve the DefaultSize's Height
 			return new Size(width, DefaultSize.Height);
 		}

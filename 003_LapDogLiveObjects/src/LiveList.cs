@@ -117,8 +117,8 @@ namespace LapDog.LiveObjects
             T item = base[index];
             base.RemoveAt(index);
             EvokeUpdate(this, "RemoveAt");
-            // A null item is reported as null RemovedItems, not as a one-element array.
-            SignalListUpdate(this, new ListUpdateEventArgs(null, (item != null) ? new T[] { item } : null, ListUpdateOperation.RemoveAt));
+            // As with Remove, the removed item is reported even when it is null.
+            SignalListUpdate(this, new ListUpdateEventArgs(null, new T[] { item }, ListUpdateOperation.RemoveAt));
         }
 
         public new void RemoveRange(int index, int count)

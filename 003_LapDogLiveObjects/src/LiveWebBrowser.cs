@@ -165,7 +165,8 @@ namespace LapDog.LiveObjects
         {
             get
             {
-                return CoInternetIsFeatureEnabled(INTERNETFEATURELIST.FEATURE_DISABLE_NAVIGATION_SOUNDS, SET_FEATURE_ON_PROCESS) == 0;
+                // S_OK (0) means the disabling feature is on, so sounds are enabled only otherwise.
+                return CoInternetIsFeatureEnabled(INTERNETFEATURELIST.FEATURE_DISABLE_NAVIGATION_SOUNDS, SET_FEATURE_ON_PROCESS) != 0;
             }
             set
             {
@@ -180,7 +181,7 @@ namespace LapDog.LiveObjects
         {
             get
             {
-                return (CoInternetIsFeatureEnabled(INTERNETFEATURELIST.FEATURE_WEBOC_POPUPMANAGEMENT, SET_FEATURE_ON_PROCESS) != 0);
+                return (CoInternetIsFeatureEnabled(INTERNETFEATURELIST.FEATURE_WEBOC_POPUPMANAGEMENT, SET_FEATURE_ON_PROCESS) == 0);
             }
             set
             {
@@ -271,10 +272,12 @@ namespace LapDog.LiveObjects
             cmd_PrintPreview = new Command(this);
             cmd_PrintPreview.ExecuteMethod = delegate(Object target)
             {
-                System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
-                PrintPreviewDialog ppd = new PrintPreviewDialog();
-                ppd.Document = pd;
-                ppd.ShowDialog();
+                using (System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument())
+                using (PrintPreviewDialog ppd = new PrintPreviewDialog())
+                {
+                    ppd.Document = pd;
+                    ppd.ShowDialog();
+                }
             };
         }
 #endregion

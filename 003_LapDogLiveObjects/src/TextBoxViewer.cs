@@ -18,7 +18,11 @@ namespace LapDog.LiveObjects
             set
             {
                 // The text box is not refreshed here. It shows the new target's value only after
-                // that target next signals.
+                // that target next signals; the old target no longer reaches it.
+                if (target != null)
+                {
+                    target.SignalUpdate -= new UpdateDelegate(target_SignalUpdate);
+                }
                 target = value;
                 if (target != null)
                 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
+using System.Windows.Forms;
 using Lapdog.CodeBlocks;
 using Xunit;
 
@@ -39,6 +40,48 @@ namespace Gardadex.Tests
             CodeBlock plain = new CodeBlock(delegate() { pool = Thread.CurrentThread.IsThreadPoolThread; }).Invoke();
             Assert.True(UiHost.WaitFor(() => plain.IsFinished));
             Assert.True(pool);
+        }
+
+        [Fact]
+        public void AFailingBlockIsReportedOnTheUiThreadAndNeitherFinishesNorStopsItsQueue()
+        {
+            List<string> reported = new List<string>();
+            ThreadExceptionEventHandler handler = delegate(object sender, ThreadExceptionEventArgs e) { lock (reported) reported.Add(e.Exception.Message + (Thread.CurrentThread == UiHost.Thread)); };
+            UiHost.Run(delegate { Application.ThreadException += handler; });
+            try
+            {
+                BlockThread queue = new BlockThread();
+                bool chained = false;
+                CodeBlock failing = queue.New((BasicBlock)delegate() { throw new System.InvalidOperationException("queue"); });
+                failing.Invoke(new CodeBlock(delegate() { chained = true; }));
+                CodeBlock after = queue.New(delegate() { }).Invoke();
+                Assert.True(UiHost.WaitFor(() => after.IsFinished));
+                CodeBlock control = CodeBlock.NewControlBlock((BasicBlock)delegate() { throw new System.InvalidOperationException("control"); }).Invoke();
+                Assert.True(UiHost.WaitFor(() => { lock (reported) return reported.Count == 2; }));
+                Assert.Equal(new[] { "queueTrue", "controlTrue" }, reported.ToArray());
+                Assert.Equal(BlockState.Pending, failing.State);
+                Assert.Equal(BlockState.Pending, control.State);
+                Assert.False(chained);
+                queue.Dispose();
+            }
+            finally
+            {
+                UiHost.Run(delegate { Application.ThreadException -= handler; });
+            }
+        }
+
+        [Fact]
+        public void AnAbortedQueueBlockGoesBackToPendingAndTheQueueRunsTheNextBlock()
+        {
+            UiHost.Run(delegate { });
+            BlockThread queue = new BlockThread();
+            CodeBlock running = queue.New((BasicBlock)delegate() { while (true) Thread.Sleep(10); }).Invoke();
+            Assert.True(UiHost.WaitFor(() => running.State == BlockState.Executing));
+            running.Abort();
+            Assert.Equal(BlockState.Pending, running.State);
+            CodeBlock next = queue.New(delegate() { }).Invoke();
+            Assert.True(UiHost.WaitFor(() => next.IsFinished));
+            queue.Dispose();
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlServerCe;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Gardadex.Dialogs;
@@ -107,6 +108,66 @@ namespace Gardadex.Tests
                 dialog.Close();
             });
             Assert.Equal(1, GardadexApp.Db.Scalar<int>("select count(*) from watchwords_global where word = 'kumquat'"));
+        }
+
+        [Fact]
+        public void ASpanSetBeforeThePickerLoadsKeepsItsUnitAndBackspaceReachesTheBox()
+        {
+            UiHost.Run(() =>
+            {
+                TimeSpanPicker picker = new TimeSpanPicker();
+                picker.TimeSpan = TimeSpan.FromDays(30);
+                using (Form form = new Form())
+                {
+                    form.Controls.Add(picker);
+                    form.Show();
+                    Assert.Equal(TimeSpan.FromDays(30), picker.TimeSpan);
+                    KeyPressEventArgs backspace = new KeyPressEventArgs('\b');
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker.Controls.Find("value_textBox", false)[0], new object[] { backspace });
+                    Assert.False(backspace.Handled);
+                }
+            });
+        }
+
+        [Fact]
+        public void NewTagsAreListedAMessageLinkClicksAndAHiddenSpringBoxSizes()
+        {
+            UiHost.Run(() =>
+            {
+                using (Form form = new Form())
+                {
+                    TagSelector tags = new TagSelector();
+                    form.Controls.Add(tags);
+                    bool clicked = false;
+                    OptionsPaneMessageBar bar = new OptionsPaneMessageBar("Read more", null);
+                    bar.Links.Add(new MessageBar.MessageLink(0, 4, delegate { clicked = true; }));
+                    form.Controls.Add(bar);
+                    ToolStrip strip = new ToolStrip();
+                    ToolStripSpringTextBox box = new ToolStripSpringTextBox();
+                    strip.Items.Add(box);
+                    form.Controls.Add(strip);
+                    form.Show();
+                    tags.Tags = new System.Collections.Generic.List<string> { "news", "tech" };
+                    tags.Tags = new System.Collections.Generic.List<string> { "sport" };
+                    Assert.Equal(new object[] { "sport" }, ((ListBox)tags.Controls.Find("unselected_tags_list", false)[0]).Items.Cast<object>());
+                    LinkLabel label = bar.Controls.OfType<LinkLabel>().Single();
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(label, new object[] { new LinkLabelLinkClickedEventArgs(label.Links[0]) });
+                    Assert.True(clicked);
+                    box.Visible = false;
+                    box.GetPreferredSize(System.Drawing.Size.Empty);
+                }
+            });
+        }
+
+        [Fact]
+        public void AMessageForAClosedCleanupDialogIsDropped()
+        {
+            UiHost.Run(() =>
+            {
+                CleaningDialog dialog = new CleaningDialog();
+                dialog.Dispose();
+                typeof(CleaningDialog).GetProperty("MessageLabel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, "Cleaning", null);
+            });
         }
     }
 }

@@ -184,6 +184,25 @@ namespace Gardadex.Tests
             string[] urls = doc.SelectNodes("//outline[@type='rss']/@xmlUrl").Cast<XmlNode>().Select(n => n.Value).ToArray();
             Assert.Contains("http://127.0.0.1:1/two.xml", urls);
             Assert.DoesNotContain("http://127.0.0.1:1/unsubscribed.xml", urls);
+            File.WriteAllText(opml, "<opml><body><outline type=\"rss\" xmlUrl=\"http://127.0.0.1:1/untitled.xml\"/></body></opml>");
+            UiHost.Run(() =>
+            {
+                Assert.Throws<TargetInvocationException>(() => Call("importOpml_dialog_FileOk", new OpenFileDialog { FileName = opml }, new CancelEventArgs()));
+                int changed = 0;
+                GardadexApp.Db.FeedsTable.TableChanged += delegate { changed++; };
+                GardadexApp.IdentifyFeed("http://127.0.0.1:1/after-import.xml", "After", true, false);
+                Assert.NotEqual(0, changed);
+            });
+        }
+
+        [Fact]
+        public void AGoogleSearchSendsTheWholeTextAsTheQuery()
+        {
+            UiHost.Run(() =>
+            {
+                w.SearchGoogle("fish & chips");
+                Assert.Equal("http://www.google.com/search?q=fish%20%26%20chips", w.CurrentBrowserPane.UrlString);
+            });
         }
 
         [Fact]

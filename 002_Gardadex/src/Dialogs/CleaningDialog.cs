@@ -64,6 +64,9 @@ namespace Gardadex.Dialogs {
         string MessageLabel {
             set {
                 lock ( messageLabelLock /* critical section "PostMessageThunk" */ ){
+                    // As with Progress, a message for a disposed dialog is dropped.
+                    if ( IsDisposed )
+                        return;
                     Invoke ( /* anonymous delegate */ new MethodInvoker ( 
                         delegate {
                             message_label.Text = value;
@@ -276,6 +279,7 @@ namespace Gardadex.Dialogs {
                                             // The shared table is emptied so the next feed's fill
                                             // does not carry over rows from this one.
                                             results.Clear ();
+                                            ecmd.Dispose ();
                                         }
                                     }
                                 }
