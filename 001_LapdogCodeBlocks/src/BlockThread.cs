@@ -155,12 +155,10 @@ namespace Lapdog.CodeBlocks
                 {
                     blockReturn = block.InvokeInternal();
                 }
-                catch (Exception x)
+                catch
                 {
-                    // A failed block hands on nothing; its error goes to the UI thread and the
-                    // worker goes on with the queue.
-                    if (!(x is ThreadAbortException))
-                        controlHost.BeginInvoke((MethodInvoker)delegate { Application.OnThreadException(x); });
+                    // InvokeInternal has reported the error; a failed block hands on nothing and
+                    // the worker goes on with the queue.
                     continue;
                 }
                 // Each chained block receives this block's return value, in list order.

@@ -288,13 +288,15 @@ namespace Lapdog.CodeBlocks
             {
                 throw;
             }
-            catch
+            catch (Exception x)
             {
-                // A block whose delegate throws goes back to Pending, never Finished.
+                // A block whose delegate throws goes back to Pending, never Finished, and its error
+                // is raised on the UI thread, where the program's handler shows it.
                 lock (stateLock)
                 {
                     state = BlockState.Pending;
                 }
+                BlockThread.controlHost.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate { System.Windows.Forms.Application.OnThreadException(x); });
                 throw;
             }
             // Stored before Finished is published, so AddNext reading Finished sees this result.
@@ -313,11 +315,9 @@ namespace Lapdog.CodeBlocks
             {
                 result = InvokeInternal();
             }
-            catch (Exception x)
+            catch
             {
-                // The error is raised on the UI thread, where the program's handler shows it, and
-                // no chained block runs.
-                BlockThread.controlHost.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate { System.Windows.Forms.Application.OnThreadException(x); });
+                // InvokeInternal has reported the error; no chained block runs.
                 return;
             }
             // Holding the lock during the loop makes AddNext wait until all chained blocks have
@@ -337,7 +337,7 @@ namespace Lapdog.CodeBlocks
         {
             try 
             {
-                // ControlInvoker reports its own errors, so nothing is left to surface here.
+                // InvokeInternal reports a block's errors, so nothing is left to surface here.
                 BlockThread.controlHost.EndInvoke(async);
             }
             catch { }
