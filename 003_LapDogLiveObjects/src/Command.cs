@@ -138,12 +138,12 @@ namespace LapDog.LiveObjects
                 // update.
                 target.CanExecute.SignalUpdate += new UpdateDelegate(CanExecute_SignalUpdate);
                 Click += new EventHandler(ToolStripButtonViewer_Click);
-                Enabled = (bool)(Live<bool>)target.CanExecute;
+                Enabled = target.CanExecute;
             }
 
             private void CanExecute_SignalUpdate(object sender, string message)
             {
-                Enabled = (bool)(Live<bool>)target.CanExecute;
+                Enabled = target.CanExecute;
             }
             private void ToolStripButtonViewer_Click(object sender, EventArgs e)
             {
@@ -173,7 +173,7 @@ namespace LapDog.LiveObjects
                 target.CanExecute.SignalUpdate += new UpdateDelegate(CanExecute_SignalUpdate);
                 Click += new EventHandler(ToolStripMenuItemViewer_Click);
                 Paint += new System.Windows.Forms.PaintEventHandler(ToolStripMenuItemViewer_Paint);
-                Enabled = (bool)(Live<bool>)target.CanExecute;
+                Enabled = target.CanExecute;
                 Font = System.Drawing.SystemFonts.MenuFont;
             }
 
@@ -185,7 +185,7 @@ namespace LapDog.LiveObjects
                 if (EvaluateOnPaint)
                 {
                     target.CanExecute.State = target.evaluate(target.dependencies);
-                    Enabled = true == target.CanExecute.State;
+                    Enabled = target.CanExecute.State;
                 }
             }
 
@@ -195,7 +195,7 @@ namespace LapDog.LiveObjects
             }
             void CanExecute_SignalUpdate(object sender, string message)
             {
-                Enabled = (bool)(Live<bool>)target.CanExecute;
+                Enabled = target.CanExecute;
             }
 
         }
