@@ -194,7 +194,7 @@ namespace Gardadex
                 }
                 else
                 {
-                    feedToolStripMenuItem.Image = (Bitmap)Properties.Resources.feed_icon;
+                    feedToolStripMenuItem.Image = Properties.Resources.feed_icon;
                 }
                 menuBar.Refresh();
                 if (UpdateOnBrowse)
@@ -249,7 +249,7 @@ namespace Gardadex
             else
             {
                 feedToolStripMenuItem.Enabled = false;
-                feedToolStripMenuItem.Image = (Image)Properties.Resources.feed_icon;
+                feedToolStripMenuItem.Image = Properties.Resources.feed_icon;
                 feedToolStripMenuItem.ToolTipText = "";
             }
         }
@@ -699,7 +699,7 @@ namespace Gardadex
                 tabPanel_menu = new ContextMenuStrip();
             }
             tabPanel_menu.Items.Clear();
-            tabPanel_menu.Items.Add("New Tab", (Image)Properties.Resources.tab, new EventHandler(newTabToolStripMenuItem_Click));
+            tabPanel_menu.Items.Add("New Tab", Properties.Resources.tab, new EventHandler(newTabToolStripMenuItem_Click));
             tabPanel_menu.Items[0].Font = new Font(tabPanel_menu.Items[0].Font, FontStyle.Bold);
             // Close All is offered only when at least one tab is open.
             if (TabPanel.TabPages.Count > 0)
@@ -741,7 +741,7 @@ namespace Gardadex
                 LoadFavoriteMenuItems(objDir, bookmarksToolStripMenuItem);
 
                 // "Configure" button
-                ToolStripButton config_btn = new ToolStripButton("Configure", (Bitmap)Properties.Resources.cog, new EventHandler(OrganizeBookmarksToolStripMenuItem_Click), "configure_button");
+                ToolStripButton config_btn = new ToolStripButton("Configure", Properties.Resources.cog, new EventHandler(OrganizeBookmarksToolStripMenuItem_Click), "configure_button");
                 config_btn.DisplayStyle = ToolStripItemDisplayStyle.Image;
                 config_btn.Alignment = ToolStripItemAlignment.Right;
                 config_btn.AutoSize = false;
@@ -769,7 +769,7 @@ namespace Gardadex
                 DirectoryInfo[] dirs = objDir.GetDirectories();
                 foreach (DirectoryInfo dir in dirs)
                 {
-                    ToolStripMenuItem mnuFolder = new ToolStripMenuItem(dir.Name, (Bitmap)Properties.Resources.folder);
+                    ToolStripMenuItem mnuFolder = new ToolStripMenuItem(dir.Name, Properties.Resources.folder);
                     menuitem.DropDownItems.Add(mnuFolder);
                     LoadFavoriteMenuItems(dir, mnuFolder);
                 }
@@ -789,11 +789,11 @@ namespace Gardadex
                     // does not stop the load.
                     try
                     {
-                        icon = ((Bitmap)(FileIconGrabber.GetFileIcon(fi.FullName, true).ToBitmap()));
+                        icon = FileIconGrabber.GetFileIcon(fi.FullName, true).ToBitmap();
                     }
                     catch
                     {
-                        icon = (Bitmap)Properties.Resources.text_html;
+                        icon = Properties.Resources.text_html;
                     }
 
                     // root-level links go into the favorites bar

@@ -266,18 +266,18 @@ namespace Gardadex
             // counts stay at zero and the tray shows the idle text.
             if (GardadexApp.dbInitBlock.IsFinished)
             {
-                int temp;
+                int feedNewCount;
 
                 foreach (GardadexFeed feed in GardadexApp.FeedsList)
                 {
                     // Counts only articles that are new and arrived after LastActivated. The date
                     // is embedded as a SqlDateTime string literal in the filter. With 3 and 2 new
                     // articles in two feeds, the tooltip reads "5 new articles in 2 feeds".
-                    temp = feed.CountQuery("is_new = 1 and received > '" + new SqlDateTime(LastActivated) + "'");
+                    feedNewCount = feed.CountQuery("is_new = 1 and received > '" + new SqlDateTime(LastActivated) + "'");
 
-                    if (temp > 0)
+                    if (feedNewCount > 0)
                     {
-                        newCount += temp;
+                        newCount += feedNewCount;
                         newFeeds++;
                     }
                 }
@@ -471,12 +471,12 @@ namespace Gardadex
 
         private void MinimizeToTray()
         {
-            Interop.RECT rectFilesWnd = new Interop.RECT();
+            Interop.RECT rectWindow = new Interop.RECT();
             Interop.RECT rectTrayIcon = new Interop.RECT();
 
             // The window rectangle is the start of the minimise animation. The end is the tray
             // notification area.
-            Interop.Win32.GetWindowRect(this.Handle, ref rectFilesWnd);
+            Interop.Win32.GetWindowRect(this.Handle, ref rectWindow);
 
             // default values if we fail to find the tray notification window
 
@@ -513,7 +513,7 @@ namespace Gardadex
             }
 
             // The value 3 is passed straight to DrawAnimatedRects as its animation id.
-            Interop.Win32.DrawAnimatedRects(this.Handle, 3, ref rectFilesWnd, ref rectTrayIcon);
+            Interop.Win32.DrawAnimatedRects(this.Handle, 3, ref rectWindow, ref rectTrayIcon);
 
             Hide();
 
@@ -1100,7 +1100,7 @@ namespace Gardadex
         /// </summary>
         private void FeedBrowser3_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!GardadexApp.Exiting && e.CloseReason == CloseReason.UserClosing && (bool)GardadexApp.CloseToTray)
+            if (!GardadexApp.Exiting && e.CloseReason == CloseReason.UserClosing && GardadexApp.CloseToTray)
             {
                 if (WindowState != FormWindowState.Minimized)
                     Settings.Default.WindowState = this.WindowState;
@@ -1158,7 +1158,7 @@ namespace Gardadex
                     using (Microsoft.Win32.RegistryKey key =
                         Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
                     {
-                        if ((bool)GardadexApp.RunAtStartup)
+                        if (GardadexApp.RunAtStartup)
                             key.SetValue("FeedBeast™", "\"" + Application.ExecutablePath + "\"");
 
                         else key.DeleteValue("FeedBeast™", false);

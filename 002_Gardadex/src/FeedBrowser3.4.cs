@@ -42,10 +42,10 @@ namespace Gardadex
 			// its default width.
 			try
 			{
-			var Handle = 
+			var tipHandle = 
 				typeof(ToolTip).InvokeMember("Handle",
 				                             BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetProperty, null, donation_popUp, null);
-			var tt = new HandleRef(this, (IntPtr)Handle);
+			var tt = new HandleRef(this, (IntPtr)tipHandle);
 			// TTM_SETMAXTIPWIDTH sets a maximum width in pixels, which makes the tooltip wrap long
 			// text onto several lines instead of drawing one wide line.
 			const uint TTM_SETMAXTIPWIDTH = 0x418;
@@ -56,7 +56,7 @@ namespace Gardadex
 			donation_popUp.Show(plea, item.Owner, pos);
 		}
 
-		private void makeADonationToolStripMenuItem_MouseLeave(object sender, EventArgs e)
+		private void purchaseThisApplicationToolStripMenuItem_MouseLeave(object sender, EventArgs e)
 		{
 			if (donation_popUp != null)
 			{
@@ -197,7 +197,7 @@ namespace Gardadex
 		{
 			// Ctrl+Tab moves focus to the tab panel first; every key is then passed to the normal
 			// KeyDown handler, so the F9–F12 view shortcuts also work from the preview path.
-			if (e.Control == true && e.KeyCode == Keys.Tab) {
+			if (e.Control && e.KeyCode == Keys.Tab) {
                 tabPanel.Focus();
 			}
 			FeedBrowser3_KeyDown(sender, new KeyEventArgs( e.KeyData ));
@@ -317,12 +317,12 @@ namespace Gardadex
 		/// Refresh the List View on the specified logical item
 		/// </summary>
 		/// <param name="parentFeed">Parent Feed</param>
-		/// <param name="p">Index of Item</param>
-		public void UpdateItem(GardadexFeed parentFeed, int p)
+		/// <param name="itemId">Id of the item</param>
+		public void UpdateItem(GardadexFeed parentFeed, int itemId)
 		{
 			if (feedListViewer1.SelectedFeed == parentFeed) // only update if visible
 			{
-				itemListViewer1.ListViewer.UpdateIdentifier(p);
+				itemListViewer1.ListViewer.UpdateIdentifier(itemId);
 				// The identifier update alone does not repaint, and sorting by read state needs
 				// the visible rows redrawn.
 				itemListViewer1.ListViewer.Refresh(); // force Item List items to refresh -- needed by Sort Read
@@ -387,7 +387,7 @@ namespace Gardadex
 				// send hour from drifting by the timer interval.
 				if (nextDigestTime != null && nextDigestTime <= DateTime.Now)
 				{
-					GardadexApp.SendDailyDigest((DateTime)Properties.Settings.Default.LastDailyDigest, (DateTime)nextDigestTime);
+					GardadexApp.SendDailyDigest(Properties.Settings.Default.LastDailyDigest, (DateTime)nextDigestTime);
 
 					Properties.Settings.Default.LastDailyDigest = (DateTime)nextDigestTime;
 					nextDigestTime = null;
@@ -619,7 +619,7 @@ namespace Gardadex
 				default:
 					throw new Exception("Unsupported FilterIndex.");
 			}
-			CurrentBrowserPane.Browser.SaveBrowserImage(((SaveFileDialog)sender).FileName, PixelFormat.Format24bppRgb, f);
+			CurrentBrowserPane.Browser.SaveBrowserImage(sdialog.FileName, PixelFormat.Format24bppRgb, f);
 		}
 
 		private void largestToolStripMenuItem_Click(object sender, EventArgs e)

@@ -38,7 +38,7 @@ namespace Gardadex
                 {
                     // Site icons are scaled to 16x16 for the menu. Feeds without an icon fall back
                     // to the generic feed image.
-                    Image image = (feed.SiteIcon != null) ? new Icon(feed.SiteIcon, 0x10, 0x10).ToBitmap() : Resources.feed_icon;
+                    Image image = (feed.SiteIcon != null) ? new Icon(feed.SiteIcon, 16, 16).ToBitmap() : Resources.feed_icon;
                     ToolStripMenuItem item = new ToolStripMenuItem(feed.Title, image, new EventHandler(this.ForwardHistoryItem_Click)) {
                         Tag = feed
                     };
@@ -312,12 +312,12 @@ namespace Gardadex
             // A left click within the system double-click time of the previous one counts as a
             // double click. TickCount is read before lastTrayClick is overwritten, so the
             // comparison uses the earlier press.
-            bool flag = (Environment.TickCount - this.lastTrayClick) <= SystemInformation.DoubleClickTime;
+            bool isDoubleClick = (Environment.TickCount - this.lastTrayClick) <= SystemInformation.DoubleClickTime;
             this.lastTrayClick = Environment.TickCount;
             this.trayClick = Cursor.Position;
             // A single left click only starts trayClick_timer, which opens the menu later. If a
             // second click arrives in time, it stops the timer and restores the window instead.
-            if ((e.Button == MouseButtons.Left) && !flag)
+            if ((e.Button == MouseButtons.Left) && !isDoubleClick)
             {
                 this.trayClick_timer.Start();
             }
@@ -348,7 +348,7 @@ namespace Gardadex
         /// repeatedly. Nothing happens until database initialisation has finished, because building
         /// the menu reads the feed list.
         /// </summary>
-        private void leftClick_timer_Tick(object sender, EventArgs e)
+        private void trayClick_timer_Tick(object sender, EventArgs e)
         {
             this.trayClick_timer.Stop();
             if (GardadexApp.dbInitBlock.IsFinished)
@@ -357,27 +357,27 @@ namespace Gardadex
                 // menuInterface_Closed puts tray_menu back afterwards.
                 this.tray_icon.ContextMenuStrip = this.BuildMenuInterface();
                 INPUT[] pInputs = new INPUT[] { new INPUT(), new INPUT() };
-                MOUSEINPUT mouseinput = new MOUSEINPUT();
-                mouseinput.dwFlags = 0x8008;
-                mouseinput.dx = 0x7fff;
-                mouseinput.dy = 0x7fff;
-                mouseinput.time = 0;
-                mouseinput.mouseData = 0;
-                MOUSEINPUT mouseinput2 = new MOUSEINPUT();
-                mouseinput2.dwFlags = 0x8010;
-                mouseinput2.dx = 0x7fff;
-                mouseinput2.dy = 0x7fff;
-                mouseinput2.time = 0;
-                mouseinput2.mouseData = 0;
+                MOUSEINPUT rightButtonDown = new MOUSEINPUT();
+                rightButtonDown.dwFlags = 0x8008;
+                rightButtonDown.dx = 0x7fff;
+                rightButtonDown.dy = 0x7fff;
+                rightButtonDown.time = 0;
+                rightButtonDown.mouseData = 0;
+                MOUSEINPUT rightButtonUp = new MOUSEINPUT();
+                rightButtonUp.dwFlags = 0x8010;
+                rightButtonUp.dx = 0x7fff;
+                rightButtonUp.dy = 0x7fff;
+                rightButtonUp.time = 0;
+                rightButtonUp.mouseData = 0;
                 pInputs[0] = new INPUT();
                 pInputs[0].type = 0;
-                pInputs[0].mi = mouseinput;
+                pInputs[0].mi = rightButtonDown;
                 pInputs[1] = new INPUT();
                 pInputs[1].type = 0;
-                pInputs[1].mi = mouseinput2;
+                pInputs[1].mi = rightButtonUp;
                 // Sends the two mouse inputs built above in one call, so that the tray icon opens
                 // the context menu it now holds. The size passed is that of a single INPUT.
-                Win32.SendInput((uint) 2, pInputs, Marshal.SizeOf(pInputs[0]));
+                Win32.SendInput(2, pInputs, Marshal.SizeOf(pInputs[0]));
             }
         }
 
@@ -396,7 +396,7 @@ namespace Gardadex
             {
                 if (!((ModifierKeys != Keys.Control) && !((bool) feed.AllowUpdates)))
                 {
-                    Image image = (feed.SiteIcon != null) ? new Icon(feed.SiteIcon, 0x10, 0x10).ToBitmap() : Resources.feed_icon;
+                    Image image = (feed.SiteIcon != null) ? new Icon(feed.SiteIcon, 16, 16).ToBitmap() : Resources.feed_icon;
                     // A single ampersand would be read as a mnemonic marker, so each one is
                     // doubled to show literally.
                     ToolStripMenuItem item = (ToolStripMenuItem) this.menuInterface.Items.Add(((string) this.FeedView.ListViewer.Mapper.GetAttribute(feed, "Title")).Replace("&", "&&"), image);
@@ -438,9 +438,9 @@ namespace Gardadex
             // Control is not held.
             if (this.menuInterface.Items.Count == 0)
             {
-                ToolStripMenuItem item2 = new ToolStripMenuItem("You are not subscribed to any feeds.");
-                item2.Enabled = false;
-                this.menuInterface.Items.Add(item2);
+                ToolStripMenuItem emptyItem = new ToolStripMenuItem("You are not subscribed to any feeds.");
+                emptyItem.Enabled = false;
+                this.menuInterface.Items.Add(emptyItem);
             }
             return this.menuInterface;
         }
@@ -453,15 +453,15 @@ namespace Gardadex
             }
             else if (e.Button == MouseButtons.Right)
             {
-                GardadexFeed tag = (GardadexFeed) ((ToolStripMenuItem) sender).Tag;
-                ContextMenuStrip strip2 = new ContextMenuStrip();
-                this.FeedView.BuildFeedMenu(strip2.Items, tag);
+                GardadexFeed feed = (GardadexFeed) ((ToolStripMenuItem) sender).Tag;
+                ContextMenuStrip feedMenu = new ContextMenuStrip();
+                this.FeedView.BuildFeedMenu(feedMenu.Items, feed);
                 // AutoClose is switched off while the per-feed context menu opens, so the tray
                 // menu stays up under it. feedMenu_Closed closes the tray menu once that menu
                 // closes.
                 this.menuInterface.AutoClose = false;
-                strip2.Show(Cursor.Position);
-                strip2.Closed += new ToolStripDropDownClosedEventHandler(this.feedMenu_Closed);
+                feedMenu.Show(Cursor.Position);
+                feedMenu.Closed += new ToolStripDropDownClosedEventHandler(this.feedMenu_Closed);
                 this.menuInterface.AutoClose = true;
             }
         }
@@ -486,16 +486,15 @@ namespace Gardadex
             List<GardadexItem> items = new List<GardadexItem>(numItems);
             List<ToolStripItem> menuItems = new List<ToolStripItem>(numItems + 2);
             new CodeBlock(new BasicBlock(delegate {
-                int num = 0;
                 SqlCeCommand command = new SqlCeCommand("select * from items where feed_id = @feed_id order by received desc", new SqlCeConnection(GardadexApp.Db.ConnectionString));
                 command.Parameters.AddWithValue("@feed_id", feed.Id);
                 SqlCeDataAdapter adapter = new SqlCeDataAdapter(command);
                 DataTable table = new DataTable();
-                // num is always 0 here, so the fill starts at row 0 and takes at most numItems
-                // rows. If numItems is 0 or less, no query is run and the feed shows as empty.
-                if (num < numItems)
+                // The fill starts at row 0 and takes at most numItems rows. If numItems is 0 or less,
+                // no query is run and the feed shows as empty.
+                if (numItems > 0)
                 {
-                    adapter.Fill(0, numItems - num, new DataTable[] { table });
+                    adapter.Fill(0, numItems, new DataTable[] { table });
                     foreach (DataRow row in table.Rows)
                     {
                         // If the feed's table is already loaded, the existing item object is
@@ -505,31 +504,31 @@ namespace Gardadex
                 }
                 foreach (GardadexItem item in items)
                 {
-                    ToolStripMenuItem item2 = new ToolStripMenuItem(item.Title.Replace("&", "&&"), this.ItemView.ListViewer.Mapper.GetImage(item, "Title"), new EventHandler(this.MenuInterface_Item_Click));
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(item.Title.Replace("&", "&&"), this.ItemView.ListViewer.Mapper.GetImage(item, "Title"), new EventHandler(this.MenuInterface_Item_Click));
                     if (Settings.Default.ChineseCharacterMode)
                     {
-                        item2.Font = GardadexApp.kChineseFont;
+                        menuItem.Font = GardadexApp.kChineseFont;
                     }
                     // Tooltips are wrapped at 100 characters.
-                    item2.ToolTipText = WordWrap.Wrap(item.Description, 100);
+                    menuItem.ToolTipText = WordWrap.Wrap(item.Description, 100);
                     if (menuItems.Count == 0)
                     {
-                        item2.Margin = new Padding();
+                        menuItem.Margin = new Padding();
                     }
                     else
                     {
-                        item2.Margin = new Padding(0, -2, 0, 0);
+                        menuItem.Margin = new Padding(0, -2, 0, 0);
                     }
-                    item2.Padding = new Padding(0, 0, 0, 0);
+                    menuItem.Padding = new Padding(0, 0, 0, 0);
                     if (!item.IsRead)
                     {
-                        item2.Font = new Font(item2.Font, FontStyle.Bold);
+                        menuItem.Font = new Font(menuItem.Font, FontStyle.Bold);
                     }
                     // The tag packs the feed id and item id around a "|FB|" separator.
                     // MenuInterface_Item_Click splits on the same separator, so the two must stay
                     // in step.
-                    item2.Tag = feed.Id.ToString() + "|FB|" + item.Id.ToString();
-                    menuItems.Add(item2);
+                    menuItem.Tag = feed.Id.ToString() + "|FB|" + item.Id.ToString();
+                    menuItems.Add(menuItem);
                 }
                 items.Clear();
                 // The connection, adapter, command and table are disposed only on this path. They
@@ -555,11 +554,11 @@ namespace Gardadex
                 else
                 {
                     parentItem.DropDownItems.Clear();
-                    ToolStripMenuItem item2 = new ToolStripMenuItem("This feed is empty.", null) {
+                    ToolStripMenuItem emptyItem = new ToolStripMenuItem("This feed is empty.", null) {
                         Font = GardadexApp.kPlainFont,
                         Enabled = false
                     };
-                    menuItems.Add(item2);
+                    menuItems.Add(emptyItem);
                     parentItem.DropDownItems.AddRange(menuItems.ToArray());
                 }
             })));
@@ -606,12 +605,12 @@ namespace Gardadex
         private void MenuInterface_Item_Click(object sender, EventArgs e)
         {
             ToolStripItem item = (ToolStripMenuItem) sender;
-            string[] strArray = item.Tag.ToString().Split(new string[] { "|FB|" }, StringSplitOptions.None);
+            string[] ids = item.Tag.ToString().Split(new string[] { "|FB|" }, StringSplitOptions.None);
             // Assumes the tag still parses and that the feed id is present in GardadexApp.Feeds. A
             // feed removed while the menu was open would fail here.
-            GardadexFeed feed = GardadexApp.Feeds[int.Parse(strArray[0])];
+            GardadexFeed feed = GardadexApp.Feeds[int.Parse(ids[0])];
             this.FeedView.SelectedFeed = feed;
-            this.NavigateItem(feed.GetItem((int) int.Parse(strArray[1])), true, false);
+            this.NavigateItem(feed.GetItem(int.Parse(ids[1])), true, false);
             this.RestoreState();
         }
 
@@ -643,19 +642,19 @@ namespace Gardadex
             {
                 this.manuallyToolStripMenuItem.Checked = false;
             }
-            foreach (ToolStripItem item2 in this.refreshScheduleToolStripMenuItem.DropDownItems)
+            foreach (ToolStripItem item in this.refreshScheduleToolStripMenuItem.DropDownItems)
             {
-                if (item2.Tag != null)
+                if (item.Tag != null)
                 {
                     // Tags are minutes and UpdateSchedule is milliseconds, so a tag of 15 matches
                     // 15 × 60000 = 900000. Items without a tag, such as "Manually", are skipped.
-                    if ((Convert.ToInt32(item2.Tag) * 0xea60) == Settings.Default.UpdateSchedule)
+                    if ((Convert.ToInt32(item.Tag) * 60000) == Settings.Default.UpdateSchedule)
                     {
-                        ((ToolStripMenuItem) item2).Checked = true;
+                        ((ToolStripMenuItem) item).Checked = true;
                     }
                     else
                     {
-                        ((ToolStripMenuItem) item2).Checked = false;
+                        ((ToolStripMenuItem) item).Checked = false;
                     }
                 }
             }
@@ -871,7 +870,7 @@ namespace Gardadex
         public void BalloonError(string title, string message, BalloonClickAction action)
         {
             // Defaults the balloon duration to 20000 ms.
-            this.BalloonError(title, message, action, 0x4e20);
+            this.BalloonError(title, message, action, 20000);
         }
 
         public void BalloonError(string title, string message, BalloonClickAction action, int duration)
