@@ -132,7 +132,7 @@ namespace Gardadex
                         // The new count takes precedence over the unread count, except for the
                         // selected feed. For example, with 3 new and 10 unread an unselected feed
                         // shows "[3 new]", and the selected one shows "[10 unread]".
-                        if (numNew > 0 && GardadexApp.MainWindow.FeedView.SelectedFeed != (GardadexFeed)in_object)
+                        if (numNew > 0 && GardadexApp.MainWindow.FeedView.SelectedFeed != feed)
                         {
                             feedTitle += " [" + numNew + " new]";
                         }

@@ -295,7 +295,7 @@ namespace Gardadex
                 {
                     for (int i = 0; i < feed_listView.ColumnModel.Columns.Count; i++)
                     {
-                        Column c = feed_listView.ColumnModel.Columns[i] as Column;
+                        Column c = feed_listView.ColumnModel.Columns[i];
                         // Widths and visibilities are restored by column index, in the order
                         // SaveState wrote them. A null setting, a shorter list or a different
                         // column count throws, and the empty catch keeps the designer defaults.
@@ -1041,8 +1041,8 @@ namespace Gardadex
         {
             ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
             // The Tag holds the feed address and the menu text is passed as the name.
-            string title = (string)menuItem.Tag;
-            GardadexApp.MainWindow.NavigateFeed(title, menuItem.Text, true);
+            string url = (string)menuItem.Tag;
+            GardadexApp.MainWindow.NavigateFeed(url, menuItem.Text, true);
         }
 
         private void sampleFeedsToolStripMenuItem_DropDownOpening(object sender, EventArgs e)

@@ -341,7 +341,7 @@ namespace Gardadex
 			// The resource name must match an icon entry in the project resources; the icon is
 			// stored as its .ico bytes.
 			System.Drawing.Icon img = (System.Drawing.Icon)ResMan.GetObject(resourceName);
-			((System.Drawing.Icon)img).Save(memStream);
+			img.Save(memStream);
 			iconRow["url"] = iconUrl;
 			iconRow["icon"] = memStream.ToArray();      
 			iconRow["updated"] = DateTime.Now;
@@ -445,7 +445,7 @@ namespace Gardadex
 		
 		public void UpdateDb()
 		{
-			DataTable changes = (DataTable)feedsTable.GetChanges();
+			System.Data.DataTable changes = feedsTable.GetChanges();
 			if (changes != null)
 			{
 				feedsAdapter.Update(changes);
@@ -486,20 +486,20 @@ namespace Gardadex
 			}
 		}
 		
-		private UpdateDelegate gr;
+		private UpdateDelegate signalUpdate;
 		public event UpdateDelegate SignalUpdate
 		{
 			// Synchronized locks on this instance while handlers are added or removed.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				gr += value;
+				signalUpdate += value;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{		
-				gr -= value;
+				signalUpdate -= value;
 			}
 		}
 		

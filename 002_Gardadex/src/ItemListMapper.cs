@@ -208,7 +208,7 @@ namespace Gardadex
                 case "Title":
                     if (item.Deleted)
                         return deleteIcon;
-                    else if ((bool)item.DontDelete)
+                    else if (item.DontDelete)
                         return lockedIcon;
                     else if (item.IsNew)
                         return newIcon;

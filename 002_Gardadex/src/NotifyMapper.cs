@@ -86,7 +86,7 @@ namespace Gardadex
         {
             // Casting null gives null here, so the null checks below still work for the "More..."
             // row.
-            GardadexItem ri = (GardadexItem)in_object;
+            GardadexItem item = (GardadexItem)in_object;
             switch (in_column_name)
             {
                 case "Watchwords":
@@ -95,7 +95,7 @@ namespace Gardadex
                     else
                     {
                         // Zero matches leave the cell empty instead of showing "0".
-                        int num = ri.NumMatches;
+                        int num = item.NumMatches;
                         if (num > 0)
                             return num.ToString();
                         else
@@ -105,7 +105,7 @@ namespace Gardadex
                     if (in_object == null)
                         return "More...";
                     else
-                        return ((GardadexItem)in_object).Title.Replace("\n", " ");
+                        return item.Title.Replace("\n", " ");
             }
             return "";
         }
@@ -176,7 +176,7 @@ namespace Gardadex
                     return s.TrimEnd();
 
                 case "Title":
-                    string descr = ((GardadexItem)in_object).Description;
+                    string descr = item.Description;
                     if (String.IsNullOrEmpty(descr))
                         return "<no description>";
                     else

@@ -202,14 +202,10 @@ namespace Gardadex
 			clickTimer.Interval = SystemInformation.DoubleClickTime;
 			fadeTimer.Start();
 
-			System.Drawing.Rectangle r = Screen.PrimaryScreen.WorkingArea;
-			int right = r.Width;
-			r = Screen.PrimaryScreen.WorkingArea;
-			int bottom = r.Height;
 			// 6 px in from the bottom-right of the primary working area, e.g. a 1920x1040 area and
 			// a 332x202 form give Left 1582, Top 832.
-			Left = Screen.PrimaryScreen.WorkingArea.X + right - this.Width - 6;
-			Top = Screen.PrimaryScreen.WorkingArea.Y + bottom - this.Height - 6;
+			Left = Screen.PrimaryScreen.WorkingArea.X + Screen.PrimaryScreen.WorkingArea.Width - this.Width - 6;
+			Top = Screen.PrimaryScreen.WorkingArea.Y + Screen.PrimaryScreen.WorkingArea.Height - this.Height - 6;
             // No MouseEnter is raised if the pointer is already where the popup appears, so raise
             // it by hand.
             if (Bounds.Contains(Cursor.Position))
@@ -217,23 +213,23 @@ namespace Gardadex
                 this.NotifyPopup_MouseEnter(null, null);
             }
 
-			int inMatches = 0;
+			int maxMatches = 0;
 			foreach (GardadexItem itm  in listView1.Items)
 			{
 				if (itm != null)
 				{
-					inMatches = Math.Max(inMatches, itm.NumMatches);
+					maxMatches = Math.Max(maxMatches, itm.NumMatches);
 				}
 			}
 			Column matchColumn = listView1.ColumnModel.Columns[1],
 				titleColumn = listView1.ColumnModel.Columns[2];
 			// Both layouts fill 284 px (25 + 259 or 35 + 249); two-digit counts get the wider
 			// match column.
-			if (inMatches > 0)
+			if (maxMatches > 0)
 			{
 				matchColumn.Visible = true;
-				matchColumn.Width = inMatches > 9 ? 35 : 25;
-				titleColumn.Width = inMatches > 9 ? 249 : 259;
+				matchColumn.Width = maxMatches > 9 ? 35 : 25;
+				titleColumn.Width = maxMatches > 9 ? 249 : 259;
 			}
 			else
 			{
@@ -241,7 +237,7 @@ namespace Gardadex
 				listView1.ColumnModel.Columns[2].Width = 284;
 			}
 
-			if (inMatches > 0)
+			if (maxMatches > 0)
 			{
 				// When this returns true, a null entry is put back at index 0 after the sort, so
 				// it stays first instead of being sorted with the matches.
@@ -324,13 +320,6 @@ namespace Gardadex
 
 		private void Notification_Paint(object sender, PaintEventArgs e)
 		{
-			Color secondaryColor = Color.FromArgb(234, 232, 228);
-			Color mainColor = SystemColors.Control;
-			Rectangle outBorder = new Rectangle(0, 0, Width, Height);
-			Rectangle inBorder = new Rectangle(
-				borderWidth, borderWidth, 
-				Width - 2 * borderWidth, Height - 2 * borderWidth);
-
 			drawCloseButton(e.Graphics);
 			if (Pinned)
 			{e.Graphics.DrawImage(Properties.Resources.pin_down, pinRect);}
@@ -438,7 +427,7 @@ namespace Gardadex
 					{
 						this.listView1.TableModel.Selections.SelectCell(e.Cell.Row.Index, 0);
 						this.listView1.Refresh();
-						GardadexApp.MainWindow.NavigateItem((e.Cell.Row.Tag as GardadexItem), true, false);
+						GardadexApp.MainWindow.NavigateItem(item, true, false);
 						GardadexApp.MainWindow.RestoreState();
 						
 						// Leaving the popup will then bring the main window forward.
