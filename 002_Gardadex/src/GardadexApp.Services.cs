@@ -33,7 +33,7 @@ namespace Gardadex
 
         public static void SpeakWithoutPhonetics(string text, bool purge)
         {
-            Voice.Speak(text, SpeechVoiceSpeakFlags.SVSFlagsAsync | (purge ? SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak : 0));
+            Voice.Speak(text, SpeechVoiceSpeakFlags.SVSFlagsAsync | (purge ? SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak : SpeechVoiceSpeakFlags.SVSFDefault));
         }
 
         /// <summary>Speaks the titles of the articles whose feeds announce incoming articles.</summary>

@@ -64,8 +64,8 @@ namespace Gardadex
             showSplashScreen_checkBox.Checked = true;
             startUpInTray_checkBox.Checked = false;
             restoreTabs_checkBox.Checked = true;
-            // Index 0 is LoadFeedBeastOnline. The custom page URL is left as typed.
-            startup_comboBox.SelectedIndex = 0;
+            // The custom page URL is left as typed.
+            startup_comboBox.SelectedIndex = (int)LoadOptions.LoadFeedBeastOnline;
             startAtStartup_checkBox.Checked = true;
             showPopups_checkBox.Checked = true;
             closeToTray_checkBox.Checked = true;
@@ -161,9 +161,8 @@ namespace Gardadex
 
         private void UpdateCurrentPageButton()
         {
-            // 3 is LoadOptions.LoadCustomStartPage. The button is only useful when a custom page
-            // is chosen.
-            if (startup_comboBox.SelectedIndex == 3)
+            // The button is only useful when a custom page is chosen.
+            if ((LoadOptions)startup_comboBox.SelectedIndex == LoadOptions.LoadCustomStartPage)
             {
                 currentPage_button.Enabled = GardadexApp.MainWindow != null && GardadexApp.MainWindow.CurrentBrowserPane != null;
             }

@@ -15,7 +15,7 @@ namespace Gardadex {
 			// The column holds a boxed short, so it is unboxed as short before the cast to the
 			// enum. Unboxing it straight to the enum would throw.
 			get { return (PriorityValue) (short) row["priority"]; }
-			set { row["priority"] = (short) (int) value; }
+			set { row["priority"] = (short) value; }
 		}
 
 		public bool Enabled {

@@ -157,11 +157,9 @@ namespace Gardadex
             }
             else
             {
-                // This local copy takes the value before the increment. For example, with the
-                // counter at 4 the call returns 4 and the field becomes 5.
-                int counter = this.counter;
-                this.index.Add((Watchword)target, this.counter++);
-                return counter;
+                id = this.counter++;
+                this.index.Add((Watchword)target, id);
+                return id;
             }
         }
 

@@ -378,39 +378,39 @@ namespace Gardadex
             // when the item is selected.
             welcome_item.Tag = "welcome.html";
             // Image indices 0 to 5 follow the key order of welcomeIcons.
-            welcome_item.Images.Focus = Int32.Parse(0.ToString());
-            welcome_item.Images.Normal = Int32.Parse(0.ToString());
-            welcome_item.Images.Selected = Int32.Parse(0.ToString());
+            welcome_item.Images.Focus = 0;
+            welcome_item.Images.Normal = 0;
+            welcome_item.Images.Selected = 0;
             
             whatIsRss_item.Text = "What is RSS?";
             whatIsRss_item.Tag = "what_is_rss.html";
-            whatIsRss_item.Images.Focus = Int32.Parse(1.ToString());
-            whatIsRss_item.Images.Normal = Int32.Parse(1.ToString());
-            whatIsRss_item.Images.Selected = Int32.Parse(1.ToString());
+            whatIsRss_item.Images.Focus = 1;
+            whatIsRss_item.Images.Normal = 1;
+            whatIsRss_item.Images.Selected = 1;
 
             gettingStarted_item.Text = "Getting Started";
             gettingStarted_item.Tag = "getting_started.html";
-            gettingStarted_item.Images.Focus = Int32.Parse(2.ToString());
-            gettingStarted_item.Images.Normal = Int32.Parse(2.ToString());
-            gettingStarted_item.Images.Selected = Int32.Parse(2.ToString());
+            gettingStarted_item.Images.Focus = 2;
+            gettingStarted_item.Images.Normal = 2;
+            gettingStarted_item.Images.Selected = 2;
 
             usingFeedBeast_item.Text = "Using FeedBeast™";
             usingFeedBeast_item.Tag = "using_feedbeast.html";
-            usingFeedBeast_item.Images.Focus = Int32.Parse(3.ToString());
-            usingFeedBeast_item.Images.Normal = Int32.Parse(3.ToString());
-            usingFeedBeast_item.Images.Selected = Int32.Parse(3.ToString());
+            usingFeedBeast_item.Images.Focus = 3;
+            usingFeedBeast_item.Images.Normal = 3;
+            usingFeedBeast_item.Images.Selected = 3;
 
             powerTips_item.Text = "Power Tips";
             powerTips_item.Tag = "power_tips.html";
-            powerTips_item.Images.Focus = Int32.Parse(4.ToString());
-            powerTips_item.Images.Normal = Int32.Parse(4.ToString());
-            powerTips_item.Images.Selected = Int32.Parse(4.ToString());
+            powerTips_item.Images.Focus = 4;
+            powerTips_item.Images.Normal = 4;
+            powerTips_item.Images.Selected = 4;
 
             helpAndSupport_item.Text = "Help and Support";
             helpAndSupport_item.Tag = "help_and_support.html";
-            helpAndSupport_item.Images.Focus = Int32.Parse(5.ToString());
-            helpAndSupport_item.Images.Normal = Int32.Parse(5.ToString());
-            helpAndSupport_item.Images.Selected = Int32.Parse(5.ToString());
+            helpAndSupport_item.Images.Focus = 5;
+            helpAndSupport_item.Images.Normal = 5;
+            helpAndSupport_item.Images.Selected = 5;
 
             // The order here sets each page's index: currentPage, the Next/Previous buttons and
             // SelectItem(0) all rely on it. Welcome is 0 and Help and Support is 5.

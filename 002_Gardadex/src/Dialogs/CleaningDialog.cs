@@ -328,7 +328,7 @@ namespace Gardadex.Dialogs {
         }
         #endregion
 
-        private void skip_button_Click(object sender, System.EventArgs e) {
+        private void stop_button_Click(object sender, System.EventArgs e) {
             cleanupBlock.Abort ();
             Close ();
         }
@@ -400,7 +400,7 @@ namespace Gardadex.Dialogs {
             this.stop_button.TabIndex = 2;
             this.stop_button.Text = "Stop";
             this.stop_button.UseVisualStyleBackColor = true;
-            this.stop_button.Click += new System.EventHandler(this.skip_button_Click);
+            this.stop_button.Click += new System.EventHandler(this.stop_button_Click);
             // 
             // message_label
             // 
