@@ -1,7 +1,6 @@
 using System;
-using Gardadex.CommandMappers;
 
-namespace Gardadex{
+namespace Gardadex.CommandMappers{
     /// <summary>
     /// Routes the Edit menu's commands to a ListViewer: select all / none on its rows, the others to
     /// its Cut, Copy, Paste, Delete and Find events.
