@@ -66,9 +66,15 @@ namespace Gardadex.Tests
                 GardadexApp.NotifyWindow.ClearItems();
                 feed.RefreshAuto(true);
             });
-            Assert.True(UiHost.WaitFor(() => popupItems.Count > 0));
+            // An earlier test's refresh may still add its article, so the popup is searched.
+            Func<bool> listed = () =>
+            {
+                for (int i = 0; i < popupItems.Count; i++)
+                    if (popupItems[i] is GardadexItem item && item.Title == "Fresh news") return true;
+                return false;
+            };
+            Assert.True(UiHost.WaitFor(listed));
             Settings.Default.ShowPopupNotifications = false;
-            Assert.Equal("Fresh news", ((GardadexItem)popupItems[0]).Title);
         }
 
         [Fact]
