@@ -15,7 +15,7 @@ namespace Gardadex
         /// <summary>
         /// 31 frames: a 4×8 sheet of 16×16 cells, minus the first cell.
         /// </summary>
-        private static Bitmap[] update_frames = new Bitmap[0x1f];
+        private static Bitmap[] update_frames = new Bitmap[31];
 
         static Spinner()
         {
@@ -28,12 +28,12 @@ namespace Gardadex
                     // to 30.
                     if ((j != 0) || (i != 0))
                     {
-                        update_frames[((i * 8) + j) - 1] = new Bitmap(0x10, 0x10);
+                        update_frames[((i * 8) + j) - 1] = new Bitmap(16, 16);
                         using (Graphics graphics = Graphics.FromImage(update_frames[((i * 8) + j) - 1]))
                         {
                             // The source cell is column j, row i; e.g. j=2, i=1 reads from
                             // (32,16).
-                            graphics.DrawImage(image, new Rectangle(0, 0, 0x10, 0x10), new Rectangle(j * 0x10, i * 0x10, 0x10, 0x10), GraphicsUnit.Pixel);
+                            graphics.DrawImage(image, new Rectangle(0, 0, 16, 16), new Rectangle(j * 16, i * 16, 16, 16), GraphicsUnit.Pixel);
                         }
                     }
                 }
@@ -64,7 +64,7 @@ namespace Gardadex
             this.pictureBox1.Dock = DockStyle.Fill;
             this.pictureBox1.Location = new Point(0, 0);
             this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new Size(0x10, 0x10);
+            this.pictureBox1.Size = new Size(16, 16);
             this.pictureBox1.TabIndex = 0;
             this.pictureBox1.TabStop = false;
             this.spin_timer.Interval = 50;
@@ -73,7 +73,7 @@ namespace Gardadex
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.pictureBox1);
             base.Name = "Spinner";
-            base.Size = new Size(0x10, 0x10);
+            base.Size = new Size(16, 16);
             ((ISupportInitialize)this.pictureBox1).EndInit();
             base.ResumeLayout(false);
         }
@@ -83,7 +83,7 @@ namespace Gardadex
             // The increment comes before display, so frames cycle 1..30 then 0; Stop does not
             // reset the position.
             this.current_frame++;
-            this.current_frame %= 0x1f;
+            this.current_frame %= 31;
             this.pictureBox1.Image = Frames[this.current_frame];
         }
 
@@ -106,7 +106,7 @@ namespace Gardadex
             }
         }
 
-        [DefaultValue(0x32)]
+        [DefaultValue(50)]
         [Category("Appearance")]
         public int Interval
         {

@@ -78,10 +78,10 @@ namespace Gardadex.UserControls
             this.adNote_link.AutoSize = true;
             this.adNote_link.LinkBehavior = LinkBehavior.HoverUnderline;
             this.adNote_link.LinkColor = SystemColors.GrayText;
-            this.adNote_link.Location = new Point(0x2af, 0x31);
+            this.adNote_link.Location = new Point(687, 49);
             this.adNote_link.Margin = new Padding(2, 0, 2, 0);
             this.adNote_link.Name = "adNote_link";
-            this.adNote_link.Size = new Size(0x29, 11);
+            this.adNote_link.Size = new Size(41, 11);
             this.adNote_link.TabIndex = 1;
             this.adNote_link.TabStop = true;
             this.adNote_link.Text = "Hide ads";
@@ -110,7 +110,7 @@ namespace Gardadex.UserControls
             this.cEXWB1.ScrollBarsEnabled = false;
             this.cEXWB1.SendSourceOnDocumentCompleteWBEx = false;
             this.cEXWB1.Silent = false;
-            this.cEXWB1.Size = new Size(0x2d8, 60);
+            this.cEXWB1.Size = new Size(728, 60);
             this.cEXWB1.TabIndex = 0;
             this.cEXWB1.Text = "cEXWB1";
             this.cEXWB1.TextSize = IfacesEnumsStructsClasses.TextSizeWB.Medium;
@@ -131,7 +131,7 @@ namespace Gardadex.UserControls
             this.Font = new Font("Tahoma", 6.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
             base.Margin = new Padding(2, 3, 2, 3);
             base.Name = "AdPane";
-            base.Size = new Size(0x2d8, 60);
+            base.Size = new Size(728, 60);
             base.MouseEnter += new EventHandler(this.AdPane_MouseEnter);
             base.MouseLeave += new EventHandler(this.AdPane_MouseLeave);
             base.ResumeLayout(false);
