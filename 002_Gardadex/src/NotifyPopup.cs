@@ -68,7 +68,6 @@ namespace Gardadex
 		private double closeSpeed = 0.015;
 		private int popDelay = 10000;
 		private int resetDelay = 10000;
-		private int borderWidth = 1;
 		private CloseBoxStates closeBoxState;
 		private Rectangle closeRect;
 		private Rectangle pinRect;
